@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EventLib;
 using UnityEngine;
 /// <summary>
 /// Loads the sprite bundles one at a time, then the rule text bundle. IsLoadAssets becomes true

@@ -263,27 +263,27 @@ public class GameViewUI : BaseUI
         // sort button is not added here; the deal coroutines attach it.
         RemoveListener();
 
-        eventMgr.AddListener(GameEvent.ROOM_RENDER_ROOM_DATA, OnRenderRoomDaraHandle);
-        eventMgr.AddListener(GameEvent.ROOM_RENDER_PLAYER, OnRenderPlayerHandle);
-        eventMgr.AddListener(GameEvent.ROOM_ADD_PLAYER_DATA, OnAddPlayerHAndle);
-        eventMgr.AddListener(GameEvent.ROOM_REMOVE_PLAYER_DATA, OnRemovePlayerHAndle);
-        eventMgr.AddListener(GameEvent.GAME_RENDER_PLAYER_GAME_INFO, OnRenserPlayerGameInfoHandle);
-        eventMgr.AddListener(GameEvent.GAME_TURN_CHANGE, OnTurnChangeHandle);
-        eventMgr.AddListener(GameEvent.GAME_SYNC_CARD, OnSyncCardHandle);
-        eventMgr.AddListener(GameEvent.GAME_SENF_CARD_ERROR, OnSendCardResHandle);
-        eventMgr.AddListener(GameEvent.GAME_ADD_LAST_PLAYER_CARD, OnAddLastCardHandle);
-        eventMgr.AddListener(GameEvent.GAME_OVER, OnGameOverHandle);
-        eventMgr.AddListener(GameEvent.CHAT_GET_MESSAGE, OnChatMsgHandle);
-        eventMgr.AddListener(GameEvent.REFRESH_READY_STATE, OnRefreshReadyHandle);
-        eventMgr.AddListener(GameEvent.Game_CLEAN_PREGAME_INFO, OnCleanPreGameInfoHandle);
-        eventMgr.AddListener(GameEvent.PLAY_BOMB_EFFECT, OnPlayBombEffectHandle);
-        eventMgr.AddListener(GameEvent.ROOM_UPDATE_PLAYER_POS, OnUpdatePlayerPosHandle);
-        eventMgr.AddListener(GameEvent.GAME_BAO_TURN_REFRESH, OnBaoTurnRefreshHandle);
+        eventMgr.AddListener(EventConst.ROOM_RENDER_ROOM_DATA, OnRenderRoomDaraHandle);
+        eventMgr.AddListener(EventConst.ROOM_RENDER_PLAYER, OnRenderPlayerHandle);
+        eventMgr.AddListener(EventConst.ROOM_ADD_PLAYER_DATA, OnAddPlayerHAndle);
+        eventMgr.AddListener(EventConst.ROOM_REMOVE_PLAYER_DATA, OnRemovePlayerHAndle);
+        eventMgr.AddListener(EventConst.GAME_RENDER_PLAYER_GAME_INFO, OnRenserPlayerGameInfoHandle);
+        eventMgr.AddListener(EventConst.GAME_TURN_CHANGE, OnTurnChangeHandle);
+        eventMgr.AddListener(EventConst.GAME_SYNC_CARD, OnSyncCardHandle);
+        eventMgr.AddListener(EventConst.GAME_SENF_CARD_ERROR, OnSendCardResHandle);
+        eventMgr.AddListener(EventConst.GAME_ADD_LAST_PLAYER_CARD, OnAddLastCardHandle);
+        eventMgr.AddListener(EventConst.GAME_OVER, OnGameOverHandle);
+        eventMgr.AddListener(EventConst.CHAT_GET_MESSAGE, OnChatMsgHandle);
+        eventMgr.AddListener(EventConst.REFRESH_READY_STATE, OnRefreshReadyHandle);
+        eventMgr.AddListener(EventConst.GAME_CLEAN_PREGAME_INFO, OnCleanPreGameInfoHandle);
+        eventMgr.AddListener(EventConst.PLAY_BOMB_EFFECT, OnPlayBombEffectHandle);
+        eventMgr.AddListener(EventConst.ROOM_UPDATE_PLAYER_POS, OnUpdatePlayerPosHandle);
+        eventMgr.AddListener(EventConst.GAME_BAO_TURN_REFRESH, OnBaoTurnRefreshHandle);
 
 
 
-        eventMgr.AddListener(GameEvent.GAME_START, OnGameStartHandle);
-        eventMgr.AddListener(GameEvent.GAME_BAO_RESULT, OnBaoResultHandle);
+        eventMgr.AddListener(EventConst.GAME_START, OnGameStartHandle);
+        eventMgr.AddListener(EventConst.GAME_BAO_RESULT, OnBaoResultHandle);
         
 
 
@@ -309,28 +309,28 @@ public class GameViewUI : BaseUI
         btn_setting.onClick.RemoveListener(OnBtnSettingHandle);
         btn_out.onClick.RemoveListener(OnBtnOutClcik);
         btn_invite.onClick.RemoveListener(OnBtnInviteClcik);
-        eventMgr.RemoveListener(GameEvent.ROOM_RENDER_ROOM_DATA, OnRenderRoomDaraHandle);
-        eventMgr.RemoveListener(GameEvent.ROOM_RENDER_PLAYER, OnRenderPlayerHandle);
-        eventMgr.RemoveListener(GameEvent.ROOM_ADD_PLAYER_DATA, OnAddPlayerHAndle);
-        eventMgr.RemoveListener(GameEvent.ROOM_REMOVE_PLAYER_DATA, OnRemovePlayerHAndle);
-        eventMgr.RemoveListener(GameEvent.GAME_RENDER_PLAYER_GAME_INFO, OnRenserPlayerGameInfoHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_TURN_CHANGE, OnTurnChangeHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_SYNC_CARD, OnSyncCardHandle);
+        eventMgr.RemoveListener(EventConst.ROOM_RENDER_ROOM_DATA, OnRenderRoomDaraHandle);
+        eventMgr.RemoveListener(EventConst.ROOM_RENDER_PLAYER, OnRenderPlayerHandle);
+        eventMgr.RemoveListener(EventConst.ROOM_ADD_PLAYER_DATA, OnAddPlayerHAndle);
+        eventMgr.RemoveListener(EventConst.ROOM_REMOVE_PLAYER_DATA, OnRemovePlayerHAndle);
+        eventMgr.RemoveListener(EventConst.GAME_RENDER_PLAYER_GAME_INFO, OnRenserPlayerGameInfoHandle);
+        eventMgr.RemoveListener(EventConst.GAME_TURN_CHANGE, OnTurnChangeHandle);
+        eventMgr.RemoveListener(EventConst.GAME_SYNC_CARD, OnSyncCardHandle);
 
-        eventMgr.RemoveListener(GameEvent.GAME_SENF_CARD_ERROR, OnSendCardResHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_ADD_LAST_PLAYER_CARD, OnAddLastCardHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_OVER, OnGameOverHandle);
-        eventMgr.RemoveListener(GameEvent.CHAT_GET_MESSAGE, OnChatMsgHandle);
-        eventMgr.RemoveListener(GameEvent.REFRESH_READY_STATE, OnRefreshReadyHandle);
+        eventMgr.RemoveListener(EventConst.GAME_SENF_CARD_ERROR, OnSendCardResHandle);
+        eventMgr.RemoveListener(EventConst.GAME_ADD_LAST_PLAYER_CARD, OnAddLastCardHandle);
+        eventMgr.RemoveListener(EventConst.GAME_OVER, OnGameOverHandle);
+        eventMgr.RemoveListener(EventConst.CHAT_GET_MESSAGE, OnChatMsgHandle);
+        eventMgr.RemoveListener(EventConst.REFRESH_READY_STATE, OnRefreshReadyHandle);
 
-        eventMgr.RemoveListener(GameEvent.Game_CLEAN_PREGAME_INFO, OnCleanPreGameInfoHandle);
+        eventMgr.RemoveListener(EventConst.GAME_CLEAN_PREGAME_INFO, OnCleanPreGameInfoHandle);
 
-        eventMgr.RemoveListener(GameEvent.PLAY_BOMB_EFFECT, OnPlayBombEffectHandle);
-        eventMgr.RemoveListener(GameEvent.ROOM_UPDATE_PLAYER_POS, OnUpdatePlayerPosHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_BAO_TURN_REFRESH,OnBaoTurnRefreshHandle);
-        eventMgr.RemoveListener(GameEvent.GAME_START, OnGameStartHandle);
+        eventMgr.RemoveListener(EventConst.PLAY_BOMB_EFFECT, OnPlayBombEffectHandle);
+        eventMgr.RemoveListener(EventConst.ROOM_UPDATE_PLAYER_POS, OnUpdatePlayerPosHandle);
+        eventMgr.RemoveListener(EventConst.GAME_BAO_TURN_REFRESH,OnBaoTurnRefreshHandle);
+        eventMgr.RemoveListener(EventConst.GAME_START, OnGameStartHandle);
 
-        eventMgr.RemoveListener(GameEvent.GAME_BAO_RESULT, OnBaoResultHandle);
+        eventMgr.RemoveListener(EventConst.GAME_BAO_RESULT, OnBaoResultHandle);
 
         btn_send.onClick.RemoveListener(OnBtnSendCilck);
         btn_noSend.onClick.RemoveListener(OnBtnNoSendCilck);
@@ -489,7 +489,7 @@ public class GameViewUI : BaseUI
         }
 
         UIManager.GetInstance().ShowUI(GameOverUI.UIName, UIManager.GetInstance().PopLayer);
-        EventData eda = new EventData(GameEvent.RENDER_OVER_DATA);
+        EventData eda = new EventData(EventConst.RENDER_OVER_DATA);
         eda.SetParameter("res",res);
         eda.Send();
 
@@ -499,7 +499,7 @@ public class GameViewUI : BaseUI
 
         // Clears the table cards through the same event other code uses, after the result screen
         // is up.
-        eventMgr.Send(GameEvent.Game_CLEAN_PREGAME_INFO);
+        eventMgr.Send(EventConst.GAME_CLEAN_PREGAME_INFO);
     }
 
     // 点击了聊天
@@ -844,7 +844,7 @@ public class GameViewUI : BaseUI
             }
         }
 
-        eventMgr.Send(GameEvent.GAME_RENDER_SCORE);
+        eventMgr.Send(EventConst.GAME_RENDER_SCORE);
 
 
         // 先进行预理牌
@@ -1288,14 +1288,14 @@ public class GameViewUI : BaseUI
             }
         }
 
-        eventMgr.Send(GameEvent.GAME_REFRESH_JOCKER);
+        eventMgr.Send(EventConst.GAME_REFRESH_JOCKER);
         // A game-over result stored while the start sequence ran is replayed here and then
         // cleared, so it is handled only once.
         if(BaseSingle<GameManager>.GetInstance().overData!=null)
         {
             BaseSingle<MusicController>.GetInstance().Play(BaseSingle<MusicController>.GetInstance().LoadAudioClip("Audio/结束"),Vector3.zero,false);
             UIManager.GetInstance().ShowUI(GameOverUI.UIName, UIManager.GetInstance().PopLayer);
-            EventData eda = new EventData(GameEvent.GAME_OVER);
+            EventData eda = new EventData(EventConst.GAME_OVER);
             eda.SetParameter("res", BaseSingle<GameManager>.GetInstance().overData);
             eda.Send();
             BaseSingle<GameManager>.GetInstance().overData = null;
@@ -1655,7 +1655,7 @@ public class GameViewUI : BaseUI
 
             item.CleanCard();
         }
-        eventMgr.Send(GameEvent.GAME_REFRESH_JOCKER);
+        eventMgr.Send(EventConst.GAME_REFRESH_JOCKER);
     }
 
     void OnMaiUpHandle(UIEventData data)

@@ -119,7 +119,7 @@ public class LoginController : BaseController<LoginController>
 					BaseSingle<NetworkManager>.GetInstance ().ReConnectSocket (server.ip, server.port);
 				} else {
 					DialogUI.ShowDialog ("提示", "登录服务器失败", (DialogUIResult result) => {
-						if (result == DialogUIResult.LeftButton) {
+						if (result == DialogUIResult.Confirm) {
 							LoadUI.ShowLoadingUI ("重连中");
 							reLoginRunner.Start ();
 						}

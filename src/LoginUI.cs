@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Network;
 using Room;
-using Select;
 
 /// <summary>
 /// 登陆UI

@@ -78,7 +78,7 @@ public class Main : MonoBehaviour {
 				//不同的时候检查还需不需要强制更新
 				if (needUpdate) {
 					DialogUI.ShowDialog ("提示", "发现新版本，请更新后游戏", (res) => {
-						if (res == DialogUIResult.OK ) {
+						if (res == DialogUIResult.Confirm) {
 							#if UNITY_EDITOR
 							#else
 							OpenUpdareUrl (updateURL);
@@ -88,7 +88,7 @@ public class Main : MonoBehaviour {
 					yield break;
 				} else {
 					DialogUI.ShowDialog ("提示", "发现新版本，是否更新", (res) => {
-						if (res == DialogUIResult.OK) {
+						if (res == DialogUIResult.Confirm) {
 							#if UNITY_EDITOR
 							#else
 							OpenUpdareUrl (updateURL);

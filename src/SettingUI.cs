@@ -1,7 +1,5 @@
 using UnityEngine;
-using Core;
 using UnityEngine.UI;
-using Setting;
 
 public class SettingUI : BaseUI
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Core;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;

@@ -1,0 +1,13 @@
+namespace Com.Nucleus.Game.Utility
+{
+    public enum ClientStatus
+    {
+        NONE,
+        CONNECTING,
+        /// <summary>
+        /// Connected: sending and receiving.
+        /// </summary>
+        LOGINED,
+        CLOSED,
+    }
+}

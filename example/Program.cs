@@ -11,12 +11,18 @@ public static class Program
 {
     const string Help = "commands: show | click PATH | down PATH | up PATH | enter PATH | type PATH TEXT | wait SECONDS | net none|wifi|carrier | pause on|off | quit";
 
-    public static void Main(string[] args)
+    /// <summary>What the game's scene holds: the camera, the version label and Main.</summary>
+    public static void CreateScene()
     {
         new GameObject("Main Camera").AddComponent<Camera>();
         GameObject label = new GameObject("VisionText");
         label.AddComponent<VisionText>().text = label.AddComponent<Text>();
         new GameObject("Main").AddComponent<Main>();
+    }
+
+    public static void Main(string[] args)
+    {
+        CreateScene();
 
         // Lines are read on their own thread so the frames never stop; null marks the end of input.
         var lines = new BlockingCollection<string>();

@@ -83,7 +83,7 @@ namespace UnityEngine
             return components;
         }
 
-        /// <summary>The component of type T; an engine component (UnityEngine's own) is added when missing.</summary>
+        /// <summary>The component of type T; an engine component (a control, an AudioSource...) is added when missing.</summary>
         public T GetComponent<T>() where T : Component
         {
             T found = Lookup<T>();
@@ -108,7 +108,8 @@ namespace UnityEngine
 
         private static bool CanAdd(Type t)
         {
-            return t.Assembly == typeof(GameObject).Assembly && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t);
+            return t.Assembly == typeof(GameObject).Assembly && !t.IsAbstract
+                && !typeof(Transform).IsAssignableFrom(t) && !typeof(MonoBehaviour).IsAssignableFrom(t);
         }
 
         public T AddComponent<T>() where T : Component

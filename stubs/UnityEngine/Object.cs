@@ -84,7 +84,7 @@ namespace UnityEngine
                 GameObject copy = CloneTree(c.gameObject);
                 return copy.GetComponents()[c.gameObject.GetComponents().IndexOf(c)];
             }
-            throw new ArgumentException("Instantiate: cannot copy " + original);
+            throw new ArgumentException(original == null ? "The Object you want to instantiate is null." : "Instantiate: cannot copy " + original);
         }
 
         public static T Instantiate<T>(T original) where T : Object

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine: the phone the game runs on and its player settings. Application
-// (platform from UNITY_PLATFORM, network reachability set by the host, data paths, the log's event), SystemInfo, Screen,
-// Handheld, and Android's Java bridge (AndroidJavaObject/AndroidJavaClass): each Java method call prints
-// "[phone] <method> <args>" and is routed to AndroidJavaObject.Handler, the one place where answers
-// (sign-in, location, battery...) can be given; unset, nothing answers.
+// (platform from UNITY_PLATFORM, network reachability set by the host, data paths, the log's event),
+// SystemInfo, Screen, Handheld, and Android's Java bridge (AndroidJavaObject/AndroidJavaClass): each
+// Java method call prints "[phone] <method> <args>" and is routed to AndroidJavaObject.Handler, the one
+// place where answers (sign-in, location, battery...) can be given; unset, nothing answers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

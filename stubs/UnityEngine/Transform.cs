@@ -47,6 +47,10 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
+            if (newParent == parentTransform)
+            {
+                return;
+            }
             for (Transform t = newParent; t != null; t = t.parentTransform)
             {
                 if (t == this)

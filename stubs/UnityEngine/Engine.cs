@@ -156,7 +156,7 @@ namespace UnityEngine
                 case InputField f:
                     return "InputField " + Quote(f.text) + (f.interactable ? "" : " disabled");
                 case Image i:
-                    return "Image" + (i.sprite == null ? "" : " " + Quote(i.sprite.name)) + Hidden(i);
+                    return "Image" + (i.sprite == null ? "" : " " + Quote(i.sprite.name)) + Hidden(i) + Tint(i);
                 case Toggle t:
                     return "Toggle " + (t.isOn ? "on" : "off") + (t.interactable ? "" : " disabled");
                 case Button b:
@@ -169,6 +169,20 @@ namespace UnityEngine
         private static string Hidden(Graphic g)
         {
             return !g.enabled || g.color.a <= 0f ? " hidden" : "";
+        }
+
+        /// <summary>A shown image's colour when it is not white, and its scale when it is not 1 (e.g. a level bar).</summary>
+        private static string Tint(Image i)
+        {
+            Color c = i.color;
+            Vector3 scale = i.transform.localScale;
+            return (c.r == 1f && c.g == 1f && c.b == 1f || Hidden(i) != "" ? "" : " color " + Number(c.r) + "," + Number(c.g) + "," + Number(c.b))
+                + (scale.x == 1f && scale.y == 1f ? "" : " scale " + Number(scale.x) + "," + Number(scale.y));
+        }
+
+        private static string Number(float f)
+        {
+            return f.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static string Quote(string s)

@@ -2,7 +2,7 @@
 // (platform from UNITY_PLATFORM, network reachability set by the host, data paths, the log's event),
 // SystemInfo, Screen, Handheld, and Android's Java bridge (AndroidJavaObject/AndroidJavaClass): each
 // Java method call prints "[phone] <method> <args>" and is routed to AndroidJavaObject.Handler, the one
-// place where answers (sign-in, location, battery...) can be given; unset, nothing answers.
+// place where answers are given; by default the Phone below answers sign-in, location and battery.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -163,9 +163,9 @@ namespace UnityEngine
     {
         /// <summary>
         /// Where every Java call arrives: (the receiver's class, the method or field, the arguments) gives
-        /// the answer, or null for none. Unset (for now), no call is answered.
+        /// the answer, or null for none. By default the phone's answers from settings (Phone.Answer).
         /// </summary>
-        public static Func<string, string, object[], object> Handler;
+        public static Func<string, string, object[], object> Handler = Phone.Answer;
 
         internal readonly string className;
 
@@ -247,6 +247,92 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className)
         {
+        }
+    }
+
+    /// <summary>
+    /// The phone's side of the Java calls, from settings (environment variables). Only on Android
+    /// (Application.platform) does anything answer. Answers that the real phone gives by
+    /// UnitySendMessage go to the GameObject "WXSDK" by SendMessage:
+    /// SdkLogin: the WeChat account UNITY_WX_OPENID (unset: no account, no answer) signs in with a
+    /// fresh access token, sent as json_AcToken {openid, access_token};
+    /// GetUserInfoReq(access_token, openid): for the token and account of that sign-in, json_UserInfo
+    /// {openid, unionid, nickname, sex, province, city, country, headimgurl} from UNITY_WX_UNIONID,
+    /// UNITY_WX_NICKNAME, UNITY_WX_SEX (1 man, 2 woman), UNITY_WX_PROVINCE, UNITY_WX_CITY,
+    /// UNITY_WX_COUNTRY, UNITY_WX_HEADIMGURL;
+    /// GetLocation: LocationResp(UNITY_LOCATION), or ReGetLocation while no address is known;
+    /// SdkAskBattery: returns UNITY_BATTERY (the level, 0 to 1).
+    /// Other calls (share, open a web page) only print their line.
+    /// </summary>
+    internal static class Phone
+    {
+        private static string accessToken;
+
+        internal static object Answer(string className, string member, object[] args)
+        {
+            if (Application.platform != RuntimePlatform.Android)
+            {
+                return null;
+            }
+            switch (member)
+            {
+                case "SdkLogin":
+                    if (Setting("UNITY_WX_OPENID") != "")
+                    {
+                        accessToken = Guid.NewGuid().ToString("N");
+                        Callback("json_AcToken", Json("openid", Setting("UNITY_WX_OPENID"), "access_token", accessToken));
+                    }
+                    return null;
+                case "GetUserInfoReq":
+                    if (args.Length == 2 && accessToken != null && (string)args[0] == accessToken && (string)args[1] == Setting("UNITY_WX_OPENID"))
+                    {
+                        int sex;
+                        int.TryParse(Setting("UNITY_WX_SEX"), out sex);
+                        Callback("json_UserInfo", Json("openid", Setting("UNITY_WX_OPENID"), "unionid", Setting("UNITY_WX_UNIONID"),
+                            "nickname", Setting("UNITY_WX_NICKNAME"), "sex", sex, "province", Setting("UNITY_WX_PROVINCE"),
+                            "city", Setting("UNITY_WX_CITY"), "country", Setting("UNITY_WX_COUNTRY"), "headimgurl", Setting("UNITY_WX_HEADIMGURL")));
+                    }
+                    return null;
+                case "GetLocation":
+                    if (Setting("UNITY_LOCATION") != "")
+                    {
+                        Callback("LocationResp", Setting("UNITY_LOCATION"));
+                    }
+                    else
+                    {
+                        Callback("ReGetLocation", null);
+                    }
+                    return null;
+                case "SdkAskBattery":
+                    float level;
+                    return float.TryParse(Setting("UNITY_BATTERY"), NumberStyles.Float, CultureInfo.InvariantCulture, out level) ? (object)level : null;
+                default:
+                    return null;
+            }
+        }
+
+        private static string Setting(string name)
+        {
+            return Environment.GetEnvironmentVariable(name) ?? "";
+        }
+
+        private static void Callback(string method, string message)
+        {
+            GameObject receiver = GameObject.Find("WXSDK");
+            if (receiver != null)
+            {
+                receiver.SendMessage(method, message);
+            }
+        }
+
+        private static string Json(params object[] pairs)
+        {
+            var fields = new Dictionary<string, object>();
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                fields[(string)pairs[i]] = pairs[i + 1];
+            }
+            return System.Text.Json.JsonSerializer.Serialize(fields);
         }
     }
 }

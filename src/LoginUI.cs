@@ -78,6 +78,11 @@ public class LoginUI : BaseUI
             txt_port.gameObject.SetActive(true);
         }
         else {
+            // Hidden here as the login prefab (not written) holds them.
+            txt_name.gameObject.SetActive(false);
+            txt_id.gameObject.SetActive(false);
+            txt_ip.gameObject.SetActive(false);
+            txt_port.gameObject.SetActive(false);
             if (PlayerPrefs.GetInt("aotoLoginWX") != 0) {
                 // A saved id of "0" or empty turns auto-login off and stays on the login screen.
                 if (PlayerPrefs.GetString("wxId") == "0" || PlayerPrefs.GetString("wxId") == string.Empty) {

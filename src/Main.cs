@@ -167,7 +167,8 @@ public class Main : MonoBehaviour {
 				break;
 			case NetworkReachability.ReachableViaCarrierDataNetwork:
 				ServerVO server = GameConst.Server;
-				NetworkManager.GetInstance ().ReConnectSocket (server.ip, server.port);
+				if (server != null)
+					NetworkManager.GetInstance ().ReConnectSocket (server.ip, server.port);
 				tips = "当前使用移动网络";
 				break;
 			}

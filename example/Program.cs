@@ -57,7 +57,7 @@ public static class Program
     {
         if (command == "") return 0;
         Console.WriteLine("> " + command);
-        string[] parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        string[] parts = command.Split(new[] { ' ' }, command.StartsWith("type ") ? 3 : 2, StringSplitOptions.RemoveEmptyEntries);
         string verb = parts[0];
         string arg = parts.Length > 1 ? parts[1] : "";
         switch (verb)

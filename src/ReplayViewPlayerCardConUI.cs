@@ -120,8 +120,7 @@ public class ReplayViewPlayerCardConUI : BaseUI{
         CardUI card = cardDic[cardData];
         
         cardDic.Remove(cardData);
-        // Takes from the S pool on add but gives back to the L pool.
-        PoolManager.RecycedLCard(card);
+        PoolManager.RecycedSCard(card);
         SequenceCardUI();
     }
     /// <summary>
@@ -192,7 +191,7 @@ public class ReplayViewPlayerCardConUI : BaseUI{
         // Recycles without relaying out, leaving nothing to position.
         foreach (var item in cardDic.Values)
         {
-            PoolManager.RecycedLCard(item);
+            PoolManager.RecycedSCard(item);
         }
         cardDic.Clear();
     }

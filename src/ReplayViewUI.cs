@@ -234,6 +234,8 @@ public class ReplayViewUI : BaseUI {
     /// while the controls stay hidden until dealing ends.
     /// </summary>
     private IEnumerator StartLoadReplayerView() {
+        // Previous and next come here while a game plays: its runner stops before the table is cleared.
+        this.gameRunner.Stop();
         CleanView();
         LoadUI.ShowLoadingUI("加载战报中", -99f);
         var www = new WWW(dataList[dataIndex].path);
@@ -467,15 +469,15 @@ public class ReplayViewUI : BaseUI {
 
 
     /// <summary>
-    /// Entries are matched to seats by list position, so an entry is applied only when the player
-    /// at that index in the updates also sits in seat i; otherwise it is skipped.
+    /// Each entry goes to the seat whose player has its uid; an uid in no seat is skipped.
     /// </summary>
     private void AddScore(JsonData jda) {
         for (int i = 0; i < jda.Count; i++) {
             var item = jda[i];
             var id = int.Parse(item["uid"].ToString());
-            if (playerInfoList[i].playerId == id) {
-                this.scoreList[i].SetScore(int.Parse(item["addGameScore"].ToString()));
+            var seat = playerInfoList.FindIndex(p => p.playerId == id);
+            if (seat >= 0) {
+                this.scoreList[seat].SetScore(int.Parse(item["addGameScore"].ToString()));
             }
         }
     }

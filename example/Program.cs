@@ -70,7 +70,6 @@ public static class Program
                 return 0;
             case "pause": Engine.Pause(arg == "on"); return 0;
             case "click": case "down": case "up": case "enter": case "type":
-                if (verb != "type") arg = command.Substring(verb.Length).Trim(); // a path may hold a space ("Scroll View")
                 GameObject go = Engine.Find(arg);
                 if (go == null) { Console.WriteLine("no active object at " + arg); return 0; }
                 if (verb == "click") Engine.Click(go);

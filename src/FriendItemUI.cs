@@ -96,8 +96,8 @@ public class FriendItemUI : BaseUI {
         if ((da.type & 0x10) == 0x10)
             playType += "A ";
 
-        // playType always holds the round count here, so this suffix is always added.
-        if (playType != String.Empty)
+        // The suffix is added only when a prize letter follows the round count.
+        if (playType != da.round + "局")
             playType += "开奖";
 
         if ((da.type & 0x1) == 0x1)

@@ -354,6 +354,7 @@ public class GameViewPlayerInfoUI : BaseUI
         txt_name.text = info.name;
         txt_score.text = info.score + string.Empty;
 
+        img_owner.color = Color.white;
         if (BaseSingle<GameManager>.GetInstance().roomInfo.isOwner != info.uid)
         {
             img_owner.color = Color.clear;

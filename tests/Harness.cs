@@ -72,6 +72,9 @@ public class Client : IDisposable
     /// <summary>Back to the login screen from wherever the last test left the program.</summary>
     public void ToLoginScreen()
     {
+        // As after a restart: no room is kept from the last test.
+        BaseSingle<GameManager>.GetInstance().ClenaUpData();
+        BaseSingle<GameManager>.GetInstance().gameState = GameState.Idle;
         if (Find("Canvas/UILayer/LoginUI/btn_login") != null && Find("Canvas/PopLayer/LoadUI") == null) return;
         BaseSingle<UIManager>.GetInstance().HideAllUI();
         BaseSingle<UIManager>.GetInstance().ShowUI("LoginUI");

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const string Help = "commands: show | click PATH | down PATH | up PATH | enter PATH | type PATH TEXT | wait SECONDS | net none|wifi|carrier | pause on|off | quit";
+    const string Help = "commands: show | click PATH | down PATH | up PATH | enter PATH | drag PATH DY | type PATH TEXT | wait SECONDS | net none|wifi|carrier | pause on|off | quit";
 
     /// <summary>What the game's scene holds: the camera, the version label and Main.</summary>
     public static void CreateScene()
@@ -69,6 +69,12 @@ public static class Program
                     : arg == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.NotReachable);
                 return 0;
             case "pause": Engine.Pause(arg == "on"); return 0;
+            case "drag": // drag PATH DY: DY is the last word, so the path may hold a space ("Scroll View")
+                int cut = command.LastIndexOf(' ');
+                GameObject held = cut > 5 ? Engine.Find(command.Substring(5, cut - 5)) : null;
+                if (held == null) Console.WriteLine("no active object at " + (cut > 5 ? command.Substring(5, cut - 5) : ""));
+                else Engine.Drag(held, float.Parse(command.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
+                return 0;
             case "click": case "down": case "up": case "enter": case "type":
                 GameObject go = Engine.Find(arg);
                 if (go == null) { Console.WriteLine("no active object at " + arg); return 0; }

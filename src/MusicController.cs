@@ -71,7 +71,7 @@ public class MusicController : BaseController<MusicController>
 	}
 
 	public bool CanPlaySoundEffect(){
-		string key = GameConst.AppPrefix + "SoundEffect";
+		string key = "isMEffect";
 		int value = PlayerPrefs.GetInt (key, 1);
 		return value == 1 ? true : false;
 	}

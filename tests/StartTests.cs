@@ -89,7 +89,7 @@ public class StartTests
         c.UntilShown("登录服务器失败");
         c.StartServer(tcp, http);
         c.Click(Dialog + "btn_confirm2");
-        c.Until(() => c.Find(Top + "txt_name") != null && c.Find("Canvas/PopLayer/DialogUI") == null);
+        c.Until(() => c.Find(Top + "txt_name") != null && c.Find("Canvas/PopLayer/DialogUI") == null && c.Find("Canvas/PopLayer/LoadUI") == null);
         c.UntilShown("李四");
     }
 

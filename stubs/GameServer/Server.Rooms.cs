@@ -447,9 +447,9 @@ namespace GameServer
             return res;
         }
 
-        // 2012: counted; refusals 2006 (yourself) and 2007 (twice a day to the same player). The
-        // client has no 2012 listener: the answer is 3009 with the praised player's new count (or
-        // the refusal as its result), which GameController shows.
+        // 2012: counted; refusals 2006 (yourself) and 2007 (the same player again the same day, as
+        // ErrorConst's text says). The client has no 2012 listener: the answer is 3009 with the
+        // praised player's new count (or the refusal as its result), which GameController shows.
         private void OnPraise(Account a, Player.HPPlayerPraise req)
         {
             Account target;
@@ -467,7 +467,7 @@ namespace GameServer
             string key = target.Uid + "|" + DateTime.Now.ToString("yyyy-MM-dd");
             int given;
             a.PraisesGiven.TryGetValue(key, out given);
-            if (given >= 2)
+            if (given >= 1)
             {
                 Send(a, 3009, PlayerStatsRes(target, req.uid, 2007));
                 return;

@@ -16,6 +16,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Object> toDestroy = new List<Object>();
+        private static readonly List<ScrollRect> pulled = new List<ScrollRect>();
 
         private static GameObject pressed;
         private static GameObject entered;
@@ -74,6 +75,7 @@ namespace UnityEngine
                         co.Step();
                     }
                 }
+                SpringBack();
                 DestroyDue();
             }
             finally
@@ -275,6 +277,51 @@ namespace UnityEngine
             Send<IPointerEnterHandler>(go, (h, e) => h.OnPointerEnter(e));
         }
 
+        /// <summary>
+        /// A drag: press on the object, move the pointer dy up (down if negative) and release; the first drag
+        /// handler from the object upwards (a ScrollRect) follows the move.
+        /// </summary>
+        public static void Drag(GameObject go, float dy)
+        {
+            if (!Usable(go, "Drag"))
+            {
+                return;
+            }
+            Down(go);
+            Send<IDragHandler>(go, (h, e) => { e.delta = new Vector2(0f, dy); h.OnDrag(e); });
+            Up(go);
+        }
+
+        internal static void Pulled(ScrollRect s)
+        {
+            lock (sync)
+            {
+                if (!pulled.Contains(s))
+                {
+                    pulled.Add(s);
+                }
+            }
+        }
+
+        /// <summary>A list pulled past an end goes back within it at the end of a frame with the pointer released.</summary>
+        private static void SpringBack()
+        {
+            if (MouseHeld)
+            {
+                return;
+            }
+            ScrollRect[] list;
+            lock (sync)
+            {
+                list = pulled.ToArray();
+                pulled.Clear();
+            }
+            foreach (ScrollRect s in list)
+            {
+                s.verticalNormalizedPosition = Mathf.Clamp(s.verticalNormalizedPosition, 0f, 1f);
+            }
+        }
+
         /// <summary>Types into the InputField of the object: sets its text.</summary>
         public static void Type(GameObject go, string text)
         {
@@ -373,6 +420,7 @@ namespace UnityEngine
                 behaviours.Clear();
                 coroutines.Clear();
                 toDestroy.Clear();
+                pulled.Clear();
             }
             pressed = null;
             entered = null;

@@ -1,10 +1,11 @@
 // Stand-in for the Unity engine: UnityEngine.EventSystems, the pointer handler interfaces and the
-// event data. The host's pointer (Engine.Click/Down/Up/Enter) calls them.
+// event data. The host's pointer (Engine.Click/Down/Up/Enter/Drag) calls them.
 namespace UnityEngine.EventSystems
 {
-    /// <summary>The game reads nothing from the event data, so it carries nothing here.</summary>
+    /// <summary>The game reads nothing from the event data; delta is the pointer's move during a drag.</summary>
     public class PointerEventData
     {
+        public Vector2 delta;
     }
 
     public interface IPointerClickHandler
@@ -30,5 +31,10 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler
     {
         void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IDragHandler
+    {
+        void OnDrag(PointerEventData eventData);
     }
 }

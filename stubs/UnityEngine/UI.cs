@@ -125,9 +125,23 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class ScrollRect : Behaviour
+    public class ScrollRect : Behaviour, IDragHandler
     {
-        /// <summary>1 is the top, 0 the bottom.</summary>
+        /// <summary>1 is the top, 0 the bottom; a drag may pull it past an end until the frame of the release is over.</summary>
         public float verticalNormalizedPosition = 1f;
+
+        /// <summary>
+        /// The content (the first child; the prefab links it in Unity) follows the pointer: dragged up by its own
+        /// height, it goes from the top to the bottom.
+        /// </summary>
+        public void OnDrag(PointerEventData eventData)
+        {
+            RectTransform c = transform.childCount > 0 ? transform.GetChild(0) as RectTransform : null;
+            if (c != null && c.sizeDelta.y > 0f)
+            {
+                verticalNormalizedPosition -= eventData.delta.y / c.sizeDelta.y;
+                Engine.Pulled(this);
+            }
+        }
     }
 }

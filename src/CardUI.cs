@@ -29,7 +29,7 @@ public class CardUI : BaseUI
     private EventDispatcher<EventData> _onSelect;
 
     /// <summary>
-    /// Built lazily. Only small (s) cards hook touch input, and only when something first
+    /// Built lazily. Only large (l) cards hook touch input, and only when something first
     /// subscribes.
     /// </summary>
     public EventDispatcher<EventData> onSelect
@@ -39,7 +39,7 @@ public class CardUI : BaseUI
             if (_onSelect == null)
             {
                 _onSelect = new EventDispatcher<EventData>();
-                if (size == CardSize.s)
+                if (size == CardSize.l)
                 {
                     bg = GetComponentByChild<Button>("bg");
                     UIEventListener.Get(bg.gameObject).onDownHandler = OnDownHandle;

@@ -76,7 +76,7 @@ public class GameOverPlayerItemUI : BaseUI
 
     /// <summary>
     /// The index i picks which rank mark is lit. 0 lights img_1, 1 lights img_2, and any other
-    /// value leaves both hidden. The caller passes winLevel here, not the row index.
+    /// value leaves both hidden. The caller passes winLevel - 1, not the row index.
     /// </summary>
     public void RenderView(PlayerResultInfo info, int i)
     {
@@ -412,7 +412,7 @@ public class GameOverUI : BaseUI
                 roomPlayerInfo.score = players[i].totalScore;
                 gamePlayerInfo.winLevel = players[i].winLevel;
             }
-            itemList[i].RenderView(players[i], gamePlayerInfo.winLevel);
+            itemList[i].RenderView(players[i], gamePlayerInfo.winLevel - 1);
             // Stops after index 3 so itemList, which has four rows, is never overrun.
             if (i >= 3)
             {

@@ -1054,16 +1054,16 @@ public class GameViewUI : BaseUI
 
             bool isFound = false;
             // Looks inside the selection for a sub-combo that beats the previous play. When one is
-            // found it replaces the selection, but info.type below still carries the type detected
-            // from the whole selection.
+            // found it replaces the selection, and its type goes in info.type below.
             List<List<BetCard>> tipsList = PokerTipsUtility.GetCardTips((PokerCombo)preCombo, combo, comboLenth, isFour);
-            if (tipsList.Count > 0)
+            if (tipsList != null && tipsList.Count > 0)
             {
                 foreach (var item in tipsList)
                 {
                     if (PokerTipsUtility.CompareCardList(item, preCombo, preCards, preCombo) == 1)
                     {
                         combo = item;
+                        type = preCombo;
                         isFound = true;
                         break;
                     }
@@ -1081,6 +1081,7 @@ public class GameViewUI : BaseUI
                         if (PokerTipsUtility.CompareCardList(item, PokerCombo.Bomb, preCards, preCombo) == 1)
                         {
                             combo = item;
+                            type = PokerCombo.Bomb;
                             isFound = true;
                             break;
                         }
@@ -1392,6 +1393,7 @@ public class GameViewUI : BaseUI
 
             tipsList = new List<List<BetCard>>();
 
+            if (tipss != null)
             foreach (var item in tipss)
             {
                 if (preCards == null)

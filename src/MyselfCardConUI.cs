@@ -73,9 +73,9 @@ public class MyselfCardConUI : BaseUI
     /// <param name="card"></param>
     public void SetSelectCard(BetCard card)
     {
-        // Matches by equality with the stored key, so the card passed in must compare equal to one
-        // already added.
-        CardUI ui = GetCardUI(card);
+        // Matches the stored key itself, else a card of the same value and colour: after a play the
+        // hand and GameManager may each have dropped a different one of two identical cards.
+        CardUI ui = GetCardUI(card) ?? GetCardUI(ref card);
         if (ui != null)
         {
 

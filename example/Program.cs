@@ -69,11 +69,11 @@ public static class Program
                     : arg == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.NotReachable);
                 return 0;
             case "pause": Engine.Pause(arg == "on"); return 0;
-            case "drag": // drag PATH DY: DY is the last word, so the path may hold a space ("Scroll View")
-                int cut = command.LastIndexOf(' ');
-                GameObject held = cut > 5 ? Engine.Find(command.Substring(5, cut - 5)) : null;
-                if (held == null) Console.WriteLine("no active object at " + (cut > 5 ? command.Substring(5, cut - 5) : ""));
-                else Engine.Drag(held, float.Parse(command.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
+            case "drag": // drag PATH DY: DY is the last word
+                int cut = arg.LastIndexOf(' ');
+                GameObject held = cut > 0 ? Engine.Find(arg.Substring(0, cut)) : null;
+                if (held == null) Console.WriteLine("no active object at " + arg);
+                else Engine.Drag(held, float.Parse(arg.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
                 return 0;
             case "click": case "down": case "up": case "enter": case "type":
                 GameObject go = Engine.Find(arg);

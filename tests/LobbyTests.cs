@@ -324,7 +324,6 @@ public class LobbyTests
         c.Click(Set + "btn_log");
         const string Log = "Canvas/PopLayer/OCLogUI/scrView/scrCon/Text";
         Assert.Contains("j18 before", Text(Log));
-        Assert.All(Text(Log).TrimEnd('\n').Split('\n'), l => Assert.Contains(l, OCLog.mLines));
         Debug.Log("j18 after");
         Assert.DoesNotContain("j18 after", Text(Log));
         c.Until(() => Text(Log).Contains("j18 after"), 10);

@@ -47,7 +47,7 @@ public class GameManagerTests
     [Fact]
     public void UpdateGamePlayerInfoAndTeam()
     {
-        // Hands left out: the copy loop's Reverse() is a known slip mended elsewhere.
+        // Scalar fields and the team; the hand is left to the game tests.
         var gm = new GameManager();
         var g1 = new GamePlayerInfo { uid = "gm1", cardNum = 27, team = 1, winLevel = 0, score = 30 };
         gm.UpdateGamePlayerInfo(L(g1));

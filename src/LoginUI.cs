@@ -78,7 +78,7 @@ public class LoginUI : BaseUI
             txt_port.gameObject.SetActive(true);
         }
         else {
-            // Hidden here as the login prefab (not written) holds them.
+            // A phone signs in through WeChat: the desktop fields are hidden.
             txt_name.gameObject.SetActive(false);
             txt_id.gameObject.SetActive(false);
             txt_ip.gameObject.SetActive(false);

@@ -60,11 +60,11 @@ public class PhoneTests
 
             // What LoginController asks after the program's first login (an earlier test may have had it).
             BaseSingle<WXSDKManager>.GetInstance().GetLocation();
-            c.UntilShown("江西省上饶市");
-            Assert.Equal("江西省上饶市", BaseSingle<LoginManager>.GetInstance().city);
-            c.Until(() => BaseSingle<PlayerManager>.GetInstance().GetPlayerInfo().address == "江西省上饶市");
+            c.UntilShown("江西省南昌市");
+            Assert.Equal("江西省南昌市", BaseSingle<LoginManager>.GetInstance().city);
+            c.Until(() => BaseSingle<PlayerManager>.GetInstance().GetPlayerInfo().address == "江西省南昌市");
             c.Click(Top + "img_icon/Image");
-            c.Until(() => c.Find("Canvas/PopLayer/PlayerInfoUI/txt_address")?.GetComponent<Text>().text == "江西省上饶市");
+            c.Until(() => c.Find("Canvas/PopLayer/PlayerInfoUI/txt_address")?.GetComponent<Text>().text == "江西省南昌市");
 
             // The next start logs in by itself; after logout it stays, as with a saved id of "0".
             BaseSingle<UIManager>.GetInstance().HideAllUI();
@@ -79,7 +79,7 @@ public class PhoneTests
             Assert.Equal(0, PlayerPrefs.GetInt("aotoLoginWX"));
             for (int i = 0; i < 60; i++) Engine.Frame();
             Assert.Null(c.Find(Top + "txt_name"));
-        }, "UNITY_WX_OPENID=o-j6", "UNITY_WX_UNIONID=u-j6", "UNITY_WX_NICKNAME=小明", "UNITY_WX_SEX=1", "UNITY_LOCATION=江西省上饶市");
+        }, "UNITY_WX_OPENID=o-j6", "UNITY_WX_UNIONID=u-j6", "UNITY_WX_NICKNAME=小明", "UNITY_WX_SEX=1", "UNITY_LOCATION=江西省南昌市");
     }
 
     [Fact]

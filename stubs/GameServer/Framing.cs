@@ -41,28 +41,21 @@ namespace GameServer
             return EncodeBody(code, Serialize(message));
         }
 
+        /// <summary>The frame as the client's NetworkManager builds it, with the project's ProtocolCommon.</summary>
         public static byte[] EncodeBody(int code, byte[] body)
         {
-            byte[] frame = new byte[HeaderLength + body.Length];
-            PutInt(frame, 0, code);
-            PutInt(frame, 4, body.Length);
-            PutInt(frame, 8, 0);
-            PutInt(frame, 12, ProtoUtil.calcCrc(body));
-            Array.Copy(body, 0, frame, HeaderLength, body.Length);
+            byte[] frame = new byte[0];
+            ProtocolCommon.putInt(ref frame, code);
+            ProtocolCommon.putInt(ref frame, body.Length);
+            ProtocolCommon.putInt(ref frame, 0);
+            ProtocolCommon.putInt(ref frame, ProtoUtil.calcCrc(body));
+            ProtocolCommon.putByteBuffer(ref frame, body);
             return frame;
-        }
-
-        public static void PutInt(byte[] buf, int offset, int value)
-        {
-            buf[offset] = (byte)(value >> 24);
-            buf[offset + 1] = (byte)(value >> 16);
-            buf[offset + 2] = (byte)(value >> 8);
-            buf[offset + 3] = (byte)value;
         }
 
         public static int GetInt(byte[] buf, int offset)
         {
-            return (buf[offset] << 24) | (buf[offset + 1] << 16) | (buf[offset + 2] << 8) | buf[offset + 3];
+            return ProtocolCommon.getInt(buf, ref offset);
         }
     }
 

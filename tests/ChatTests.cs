@@ -20,10 +20,7 @@ public class ChatTests
     void InRoomWithPeer(string id, Action<Peer> body)
     {
         c.Login("甲" + id, id);
-        c.Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
-        c.Click("Canvas/UILayer/GameTypeUI/btn1");
-        c.Click("Canvas/UILayer/CreateRoomUI/btn_create");
-        c.Until(() => c.Find(View + "btn_dialog") != null);
+        c.CreateRoom();
         using (Peer peer = new Peer(c.Server.TcpPort))
         {
             try
@@ -47,17 +44,6 @@ public class ChatTests
     static string Str(byte[] msg) { int p = 0; return ProtocolCommon.getString(msg, ref p); }
 
     static byte[] Bytes(string s) { byte[] b = new byte[] { }; ProtocolCommon.putString(ref b, s); return b; }
-
-    /// <summary>Runs the action with the program's printed lines (sounds) caught.</summary>
-    static string Heard(Action action)
-    {
-        TextWriter was = Console.Out;
-        StringWriter caught = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(caught));
-        try { action(); }
-        finally { Console.SetOut(was); }
-        return caught.ToString();
-    }
 
     [Fact]
     public void TextGoesToBothSeatsAndEmptyTextSendsNothing()
@@ -89,7 +75,7 @@ public class ChatTests
             c.Click(View + "btn_dialog");
             Assert.Equal("快点吧，我等到花儿也谢了", Text(Items + "audioCon/ChatItemUI[0]/txt"));
             Assert.Null(c.Find(Items + "audioCon/ChatItemUI[4]"));
-            string heard = Heard(() =>
+            string heard = Client.Printed(() =>
             {
                 c.Click(Items + "audioCon/ChatItemUI[0]");
                 c.Until(() => Text(View + "playerInfo1/txt_chat") == "快点吧，我等到花儿也谢了");
@@ -136,7 +122,7 @@ public class ChatTests
             // 16-bit samples at 8000 Hz: about one second held, not the ten-second maximum.
             Assert.InRange(got.msg.Length, 16000, 24000);
 
-            string heard = Heard(() =>
+            string heard = Client.Printed(() =>
             {
                 peer.Send(6002, new Chat.HPChatSend { type = 3, msg = new byte[8000] });
                 c.Until(() => c.Find(View + "playerInfo2/img_chat2") != null);

@@ -97,15 +97,6 @@ public class GameTests : IDisposable
         c.Login(name, id);
     }
 
-    int CreateRoom()
-    {
-        c.Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
-        c.Click("Canvas/UILayer/GameTypeUI/btn1");
-        c.Click("Canvas/UILayer/CreateRoomUI/btn_create");
-        c.Until(() => c.Find(View + "readyCon/btn_ready") != null);
-        return BaseSingle<GameManager>.GetInstance().roomInfo.roomNo;
-    }
-
     void MyTurn() { c.Until(() => c.Find(View + "ctrlCon") != null); }
 
     /// <summary>Waits for my turn (true) or the round's end, when the table takes my hand (false).</summary>
@@ -147,7 +138,7 @@ public class GameTests : IDisposable
     {
         server.BotDelayMs = 300;
         Enter("甲", "g24");
-        CreateRoom();
+        c.CreateRoom();
         c.Click(View + "readyCon/btn_ready");
         c.UntilShown("机器人小刚");
         c.Until(() => Cards().Count > 0);
@@ -187,7 +178,7 @@ public class GameTests : IDisposable
     public void SelectPlayPassHintAndTheErrorMarks()
     {
         Enter("甲", "g25");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer peer = new Peer(server.TcpPort))
         {
             peer.Login("乙", "g25p");
@@ -284,7 +275,7 @@ public class GameTests : IDisposable
     public void PointsTakenCountUpAndWhoRunsOutShowsHisRank()
     {
         Enter("甲", "g26");
-        CreateRoom();
+        c.CreateRoom();
         c.Click(View + "readyCon/btn_ready");
         c.Until(() => Cards().Count == 27);
         // I pass throughout: seat 4 leads its 27 singles and takes its own 5s, 10s and Ks.
@@ -310,7 +301,7 @@ public class GameTests : IDisposable
     public void RoundOverShowsTheResultThenTheNextRoundsAndTheLastGoesToTheLobby()
     {
         Enter("甲", "g27");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         c.Click(View + "readyCon/btn_ready");
         c.Until(() => Cards().Count == 27);
         // Round 1: I pass until seat 4 is down to five cards, then beat it and lead my hand out. My

@@ -69,6 +69,27 @@ public class Client : IDisposable
         Until(() => Find("Canvas/UILayer/MainMenuUI/topUI/txt_name") != null);
     }
 
+    /// <summary>From the lobby: game type, create with the options as they are, the room screen; gives the room number.</summary>
+    public int CreateRoom()
+    {
+        Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
+        Click("Canvas/UILayer/GameTypeUI/btn1");
+        Click("Canvas/UILayer/CreateRoomUI/btn_create");
+        Until(() => Find("Canvas/UILayer/GameViewUI/readyCon/btn_ready") != null);
+        return BaseSingle<GameManager>.GetInstance().roomInfo.roomNo;
+    }
+
+    /// <summary>What the program and the stand-ins print (sounds, phone calls) while the action runs.</summary>
+    public static string Printed(Action action)
+    {
+        TextWriter was = Console.Out;
+        StringWriter caught = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(caught));
+        try { action(); }
+        finally { Console.SetOut(was); }
+        return caught.ToString();
+    }
+
     /// <summary>Back to the login screen from wherever the last test left the program.</summary>
     public void ToLoginScreen()
     {

@@ -19,25 +19,6 @@ public class LobbyTests
 
     string Text(string path) { c.Until(() => c.Find(path) != null); return c.Find(path).GetComponent<UnityEngine.UI.Text>().text; }
 
-    /// <summary>What the stand-ins print (audio, phone) while the action runs.</summary>
-    static string Printed(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
-        try { action(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
-    /// <summary>From the lobby: game type, create, the room screen.</summary>
-    void CreateRoom()
-    {
-        c.Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
-        c.Click("Canvas/UILayer/GameTypeUI/btn1");
-        c.Click("Canvas/UILayer/CreateRoomUI/btn_create");
-        c.Until(() => c.Find(View + "readyCon/btn_ready") != null);
-    }
-
     [Fact]
     public void RulesListTheBundleAndShowTheChosenText()
     {
@@ -85,7 +66,7 @@ public class LobbyTests
             c.Click(Top + "btn_share");
             Assert.Equal(File.ReadAllLines(Path.Combine(c.DataDir, "version_android.txt"))[5], Text(Share + "txt_info"));
 
-            string printed = Printed(() => { c.Click(Share + "btn_wx"); c.Click(Share + "btn_py"); });
+            string printed = Client.Printed(() => { c.Click(Share + "btn_wx"); c.Click(Share + "btn_py"); });
             Assert.Contains("SdkInvitation \"" + BaseSingle<LoginManager>.GetInstance().shareUrl, printed);
             Assert.Contains("SdkScenetimeline \"" + BaseSingle<LoginManager>.GetInstance().shareUrl, printed);
 
@@ -121,11 +102,11 @@ public class LobbyTests
             c.Login("设置", "j13");
             c.Click(Top + "btn_setting");
             foreach (string t in toggles) Assert.Equal("开", Text(Set + t + "/Label"));
-            Assert.Contains("[audio] stop 背景音乐", Printed(() => c.Click(Set + "tog_muise")));
+            Assert.Contains("[audio] stop 背景音乐", Client.Printed(() => c.Click(Set + "tog_muise")));
             Assert.Equal("关", Text(Set + "tog_muise/Label"));
-            Assert.Contains("[audio] play 背景音乐", Printed(() => c.Click(Set + "tog_muise")));
+            Assert.Contains("[audio] play 背景音乐", Client.Printed(() => c.Click(Set + "tog_muise")));
             c.Click(Set + "tog_effrct");
-            Assert.DoesNotContain("[audio] play", Printed(() => { c.Click(Set + "tog_shock"); c.Click(Set + "tog_sound"); }));
+            Assert.DoesNotContain("[audio] play", Client.Printed(() => { c.Click(Set + "tog_shock"); c.Click(Set + "tog_sound"); }));
             c.Click(Set + "btn_close");
 
             c.Click(Top + "btn_setting");
@@ -137,7 +118,7 @@ public class LobbyTests
 
             // In a game with effects and voice off nothing sounds, down to the five-card warning.
             c.Server.BotDelayMs = 20;
-            string quiet = Printed(() =>
+            string quiet = Client.Printed(() =>
             {
                 StartRoundLedByAStandIn();
                 PlayUntil(() => Engine.Dump().Contains("txt_num [Text \"5\"]"));
@@ -150,7 +131,7 @@ public class LobbyTests
             c.Click(RoomSet + "tog_effrct");
             c.Click(RoomSet + "tog_sound");
             c.Click(RoomSet + "btn_close");
-            string loud = Printed(() => PlayUntil(() => Engine.Dump().Contains("txt_num [Text \"4\"]")));
+            string loud = Client.Printed(() => PlayUntil(() => Engine.Dump().Contains("txt_num [Text \"4\"]")));
             Assert.Contains("[audio] play 报牌警报", loud);
             Assert.Contains("[audio] play 打牌", loud);
             Assert.Matches(@"\[audio\] play (buyao|dani)?\d", loud);
@@ -177,7 +158,7 @@ public class LobbyTests
         {
             int turns = 0;
             BaseSingle<NetworkManager>.GetInstance().AddListener(4005, e => turns++);
-            CreateRoom();
+            c.CreateRoom();
             c.Click(View + "readyCon/btn_ready");
             c.Until(() => turns > 0);
             if (BaseSingle<GameManager>.GetInstance().turnUid != BaseSingle<LoginManager>.GetInstance().userId) return;
@@ -264,7 +245,7 @@ public class LobbyTests
         using (Peer other = new Peer(c.Server.TcpPort))
         {
             other.Login("另一位", "j16other");
-            CreateRoom();
+            c.CreateRoom();
             other.Send(3003, new Room.HPRoomJoin { roomNo = BaseSingle<GameManager>.GetInstance().roomInfo.roomNo });
             c.UntilShown("另一位");
             string seat = null;

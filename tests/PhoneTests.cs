@@ -133,9 +133,7 @@ public class PhoneTests
         c.Login("孙八", "j31");
         OnPhone(() =>
         {
-            c.Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
-            c.Click("Canvas/UILayer/GameTypeUI/btn1");
-            c.Click("Canvas/UILayer/CreateRoomUI/btn_create");
+            c.CreateRoom();
             c.Until(() => c.Find(Room + "img_power") != null && c.Find(Room + "img_power").transform.localScale.x == 0.6f);
             Assert.Matches(@"^\d\d[: ]\d\d$", c.Find(Room + "txt_date").GetComponent<Text>().text);
             Engine.SetReachability(NetworkReachability.NotReachable);

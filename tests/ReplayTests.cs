@@ -151,9 +151,7 @@ public class ReplayTests
 
         // The replay's small cards went back to their own pool: a game dealt now shows large ones.
         c.Click("Canvas/UILayer/ZhangjiUI/btn_close");
-        c.Click("Canvas/UILayer/MainMenuUI/rightUI/btn_create");
-        c.Click("Canvas/UILayer/GameTypeUI/btn1");
-        c.Click("Canvas/UILayer/CreateRoomUI/btn_create");
+        c.CreateRoom();
         c.Click("Canvas/UILayer/GameViewUI/readyCon/btn_ready");
         c.Until(() => Children("Canvas/UILayer/GameViewUI/myselfCardCon").Count > 0);
         Assert.All(Children("Canvas/UILayer/GameViewUI/myselfCardCon"), g => Assert.Equal("CardLUI", g.name));

@@ -24,16 +24,6 @@ public class RoomTests
 
     string MyUid { get { return BaseSingle<LoginManager>.GetInstance().userId; } }
 
-    /// <summary>Lobby → game type → options as they are → create; gives the room number.</summary>
-    int CreateRoom()
-    {
-        c.Click(Lobby + "rightUI/btn_create");
-        c.Click("Canvas/UILayer/GameTypeUI/btn1");
-        c.Click(Create + "btn_create");
-        c.Until(() => c.Find(View + "txt_roomInfo") != null);
-        return BaseSingle<GameManager>.GetInstance().roomInfo.roomNo;
-    }
-
     Peer Joined(string name, string id, int roomNo)
     {
         Peer p = new Peer(c.Server.TcpPort);
@@ -53,7 +43,7 @@ public class RoomTests
     public void OwnRoomsListRefreshesWithItsCooldownAndJoinsFromARow()
     {
         c.Login("七号", "r7");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         c.Click(View + "readyCon/btn_out");
         c.Until(() => Text(Row + "txt_name") == "房间号" + no);
         Assert.Equal("5局", Text(Row + "txt_info"));
@@ -132,7 +122,7 @@ public class RoomTests
     public void RoomScreenPlacesSeatsFromMineAndShowsJoinLeaveAndReady()
     {
         c.Login("十九", "r19");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer a = Joined("十九甲", "r19a", no))
         using (Peer b = Joined("十九乙", "r19b", no))
         {
@@ -161,7 +151,7 @@ public class RoomTests
     public void ChangeSeatMovesBothViewsAndATakenSeatGivesTheTip()
     {
         c.Login("二十", "r20");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer other = Joined("二十乙", "r20b", no))
         {
             c.Until(() => Text(View + "playerInfo2/txt_name") == "二十乙");
@@ -184,7 +174,7 @@ public class RoomTests
     public void LeavingTheRoomGoesToTheLobbyAndEmptiesTheSeatForTheOthers()
     {
         c.Login("二一", "r21");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer other = Joined("二一乙", "r21b", no))
         {
             c.Until(() => Text(View + "playerInfo2/txt_name") == "二一乙");
@@ -198,7 +188,7 @@ public class RoomTests
     public void InviteAsksThePhoneToShareTheRoom()
     {
         c.Login("二二", "r22");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         System.Func<string, string, object[], object> phone = AndroidJavaObject.Handler;
         object[] shared = null;
         AndroidJavaObject.Handler = (cls, member, args) =>
@@ -220,7 +210,7 @@ public class RoomTests
     public void DissolveVoteCountsDownClosesOnARefusalAndDissolvesWhenAllAgree()
     {
         c.Login("二三", "r23");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer other = Joined("二三乙", "r23b", no))
         {
             other.Send(4002, 0);
@@ -255,7 +245,7 @@ public class RoomTests
     public void SigningInAgainWhileSeatedShowsTheRoomTheHandAndTheLastPlays()
     {
         c.Login("二八", "r28");
-        int no = CreateRoom();
+        int no = c.CreateRoom();
         using (Peer other = Joined("二八乙", "r28b", no))
         {
             string otherUid = other.Receive<Room.HPRoomRes>(3001).roomPlayers.First(p => p.name == "二八乙").uid;

@@ -108,6 +108,7 @@ public class ChatUI : BaseUI
     private void OnTogAudioChange(bool boo)
     {
         audioCon.gameObject.SetActive(boo);
+        tog_face.isOn = !boo;
         if (boo)
         {
             scrCon.sizeDelta = new Vector2(0f, itemList.Count * 57);
@@ -121,6 +122,7 @@ public class ChatUI : BaseUI
     private void OnTogFaceChange(bool boo)
     {
         faceCon.gameObject.SetActive(boo);
+        tog_audio.isOn = !boo;
         if (boo)
         {
             // Integer division drops a partial last row: 10 emoji give 10 / 4 = 2 rows, a height

@@ -168,6 +168,7 @@ public class CreateRoomUI : BaseUI
     /// </summary>
     void On5Handle(bool boo)
     {
+        tog_10.isOn = !boo;
         if (boo)
         {
             txt_cost.text = "消耗1张房卡";
@@ -176,6 +177,7 @@ public class CreateRoomUI : BaseUI
 
     void On10Handle(bool boo)
     {
+        tog_5.isOn = !boo;
         if (boo) {
             txt_cost.text = "消耗2张房卡";
         }

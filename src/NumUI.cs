@@ -52,6 +52,8 @@ public class NumUI : BaseUI{
     public void SetNum(int i)
     {
         num = i;
+        // A count still running stops here instead of climbing back to its old target.
+        targetNum = i;
         RenderNum(i);
     }
 

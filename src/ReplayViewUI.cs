@@ -301,6 +301,7 @@ public class ReplayViewUI : BaseUI {
         else {
             bei = 10;
         }
+        txt_roomInfo.text = "房间号：" + data["roomNo"] + "     " + data["currRound"] + "/" + bei + "局     " + str;
 
 
         JsonData pd = data["players"];
@@ -309,7 +310,7 @@ public class ReplayViewUI : BaseUI {
             var pos = int.Parse(item["position"].ToString()) - 1;
             playerInfoList[pos].SetData(item);
             this.scoreList[pos].Name = item["name"].ToString();
-            this.scoreList[pos].SetScore(0);
+            this.scoreList[pos].InitScore();
         }
 
     }

@@ -125,6 +125,7 @@ public class ReplayTests
         c.Click(row + "btn_replay");
         UntilDealt();
         Assert.Equal("27/0/False 27/0/False 27/0/False 27/0/False", Table());
+        Assert.Equal("房间号：" + roomNo + "     1/5局     ", Text(Replay + "txt_roomInfo"));
         Assert.Equal("甲", Text(Replay + "playerInfo1/txt_name"));
         Assert.Equal("0", Text(Replay + "playerInfo1/txt_score"));
         c.Until(() => Enumerable.Range(1, 4).Any(s => Children(Replay + "player" + s + "OutCardCon").Count == 1));
@@ -176,12 +177,12 @@ public class ReplayTests
             + (i == 1 ? "[{'value':5,'color':1},{'value':10,'color':2}]" : "[{'value':" + (i + 3) + ",'color':1}]") + "}"));
         string result = "'result':{'end':1,'win':1,'time':'2026-01-02 03:04','players':[{'id':2,'name':'南','icon':'" + icon
             + "','base':15,'bomb':0,'joker':0,'total':15,'win':0}]}";
-        string game1 = "{'info':{'betType':0,'roundType':1,'players':[" + players + "]},'progress':{'rounds':["
+        string game1 = "{'info':{'roomNo':1,'currRound':1,'betType':0,'roundType':1,'players':[" + players + "]},'progress':{'rounds':["
             + "{'players':[{'id':2,'type':1,'pokers':[{'value':5,'color':1}]},{'id':3,'type':0,'pokers':[]},{'id':4,'type':0,'pokers':[]},"
             + "{'id':1,'type':0,'pokers':[],'updates':[{'uid':2,'addScore':5,'addGameScore':5}]}]},"
             + "{'players':[{'id':2,'type':1,'pokers':[{'value':10,'color':2}],'winLevel':1,'updates':[{'uid':2,'addScore':10,'addGameScore':15}]}]}]},"
             + result + "}";
-        string game2 = "{'info':{'betType':0,'roundType':1,'players':[" + players + "]},'progress':{}," + result + "}";
+        string game2 = "{'info':{'roomNo':1,'currRound':1,'betType':0,'roundType':1,'players':[" + players + "]},'progress':{}," + result + "}";
         List<Player.PlayerVideo> videos = new List<Player.PlayerVideo>();
         foreach (string game in new[] { game1, game2 })
         {
@@ -204,8 +205,10 @@ public class ReplayTests
         Assert.Equal("南", Text(Result + "con/GameOverPlayerItemUI[0]/txt_name"));
         Assert.True(Shown(Result + "img_1"));
         c.Click(Result + "btn_next");
-        // The second game has no plays: its result follows the deal; its next closes the replay.
+        // The second game has no plays: its result follows the deal, its bars start at 0 and its next
+        // closes the replay.
         c.Until(() => c.Find(Result + "btn_next") != null);
+        Assert.Equal("0", Num(Replay + "scoreCon/con2/numCon/num"));
         c.Click(Result + "btn_next");
         c.Until(() => c.Find(Replay) == null);
         Assert.NotNull(c.Find("Canvas/UILayer/MainMenuUI/topUI/btn_zhanji"));

@@ -70,7 +70,6 @@ public class RoomTests
         c.Click("Canvas/UILayer/GameTypeUI/btn5");
         Assert.Equal("消耗1张房卡", Text(Create + "txt_cost"));
         c.Click(Create + "countCon/tog_10");
-        c.Click(Create + "countCon/tog_5");
         Assert.Equal("消耗2张房卡", Text(Create + "txt_cost"));
         foreach (string t in new[] { "ruleCon/tog_510k", "playCon/tog_7k", "playCon/tog_jk", "playCon/tog_ak" }) c.Click(Create + t);
         c.Click(Create + "btn_create");

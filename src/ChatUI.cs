@@ -125,9 +125,9 @@ public class ChatUI : BaseUI
         tog_audio.isOn = !boo;
         if (boo)
         {
-            // Integer division drops a partial last row: 10 emoji give 10 / 4 = 2 rows, a height
-            // of 160, while the grid holds 3 rows.
-            scrCon.sizeDelta = new Vector2(0f, (faceItemList.Count / 4) * 80);
+            // The row count rounds up, so a partial last row is counted: 10 emoji give 3 rows, a
+            // height of 240.
+            scrCon.sizeDelta = new Vector2(0f, ((faceItemList.Count + 3) / 4) * 80);
             scrView.verticalNormalizedPosition = 1;
         }
     }

@@ -48,6 +48,8 @@ public class DissolutionUI : BaseUI
     {
         base.HideUI();
         RemoveListener();
+        // The countdown stops with the panel; the refresh that follows every show starts it again.
+        runner.Stop();
     }
 
     protected override void AddListener()

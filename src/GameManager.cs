@@ -270,7 +270,7 @@ public class GameManager : BaseSingle<GameManager>
             }
             if (PlayerInfoUI.Instance != null && PlayerInfoUI.Instance.isShow && PlayerInfoUI.Instance.UID == res.uid)
             {
-                PlayerInfoUI.Instance.RenderView(res);
+                PlayerInfoUI.Instance.RenderView(roomPlayerDic[res.uid]);
             }
         }
     }
@@ -307,8 +307,8 @@ public class GameManager : BaseSingle<GameManager>
                 foreach (BetCard card in res.cards)
                 {
                     info.cards.Add(card);
-                    info.cards.Reverse();
                 }
+                info.cards.Reverse();
             }
             else
             {

@@ -95,8 +95,7 @@ public class GameOverPlayerItemUI : BaseUI
             imgLoad.StartLoad();
             img_icon.color = Color.clear;
         }
-        // Stored so the async callback looks up the icon this row showed last. A row reused before
-        // a load finishes will use the newer key.
+        // Stored so the async callback keeps only the load of the icon this row shows last.
         iconStr = info.icon;
         txt_name.text = info.name;
         txt_id.text = info.uid + string.Empty;
@@ -192,6 +191,13 @@ public class GameOverPlayerItemUI : BaseUI
     /// </summary>
     private void HeadIconCallback(AssetsLoad obj)
     {
+        // A load for an icon this row no longer shows is dropped, so its image is neither shown nor
+        // cached under the newer key.
+        if (obj.url != iconStr)
+        {
+            obj.CleanUp();
+            return;
+        }
         img_icon.color = Color.white;
         Sprite sprite;
         // Another row may already have cached this icon, so the cache is checked before decoding

@@ -235,7 +235,7 @@ public class GameViewPlayerInfoUI : BaseUI
         {
             // Every entry with this seat's uid spawns its own floating copy of the addScore
             // template.
-            if (player.uid ==roomData.uid)
+            if (roomData != null && player.uid ==roomData.uid)
             {
                 // The template stays inactive and is used only as a prefab; each copy is placed at
                 // the template's position under the same parent.
@@ -504,6 +504,13 @@ public class GameViewPlayerInfoUI : BaseUI
     {
       
         
+        // A load for an icon this seat no longer shows is dropped, so its image is neither shown nor
+        // cached under the newer key.
+        if (obj.url != iconStr)
+        {
+            obj.CleanUp();
+            return;
+        }
         // The avatar is made visible again whether or not the load succeeded; on failure it keeps
         // the default sprite.
         img_icon.color = Color.white;

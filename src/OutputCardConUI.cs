@@ -83,6 +83,8 @@ public class OutputCardConUI : BaseUI
         {
             CardUI ui = cardDic[cardData];
             cardDic.Remove(cardData);
+            // Copied without the freed slot, so a card added later is laid out at the end.
+            cardDic = new Dictionary<BetCard, CardUI>(cardDic);
             PoolManager.RecycedSCard(ui);
             SequenceCardUI();
         }

@@ -210,13 +210,20 @@ public class PlayerInfoUI : BaseUI {
 
     string iconStr=string.Empty;
     /// <summary>
-    /// Looks up the icon by the current iconStr, not by the finished load, so if another icon was
-    /// requested in between, that one is used.
+    /// Only the load of the current iconStr is used; one for an icon requested before it is
+    /// dropped.
     /// </summary>
     private void HeadIconCallback(AssetsLoad obj)
     {
         // Made visible even when the load failed, so the default sprite shows.
         img_icon.color = Color.white;
+        // A load for an icon this panel no longer shows is dropped, so its image is neither shown nor
+        // cached under the newer key.
+        if (obj.url != iconStr)
+        {
+            obj.CleanUp();
+            return;
+        }
         Sprite temp;
         if (AssetsManager.TrytoGetIcon(iconStr, out temp))
         {

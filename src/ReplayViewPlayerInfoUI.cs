@@ -147,10 +147,16 @@ public class ReplayViewPlayerInfoUI : BaseUI {
     string iconStr=string.Empty;
     private void HeadIconCallback(AssetsLoad obj)
     {
+        // A load for an icon this seat no longer shows is dropped, so its image is neither shown nor
+        // cached under the newer key.
+        if (obj.url != iconStr)
+        {
+            obj.CleanUp();
+            return;
+        }
         // Made visible even when the load failed, so the default sprite shows.
         img_icon.color = Color.white;
         Sprite temp;
-        // Uses the current iconStr, so a later SetData changes which icon this callback fills in.
         if (AssetsManager.TrytoGetIcon(iconStr, out temp)){
             img_icon.sprite = temp;
         }

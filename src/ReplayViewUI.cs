@@ -271,6 +271,7 @@ public class ReplayViewUI : BaseUI {
         else {
             DialogUI.ShowDialog("错误", www.error);
         }
+        www.Dispose();
     }
 
     private void RenderRoomInfo(JsonData data) {

@@ -104,8 +104,9 @@ public class ZhangjiUI : BaseUI {
 			item.transfrom.anchoredPosition = new Vector2(0, (-82) * itemList.Count);
 			itemList.Add(item);
         }
-		// The content height tracks the total count. For example, 10 items give 740.
-		scrCon.sizeDelta = new Vector2 (0, 74 * itemList.Count);
+		// The content height tracks the total count at the items' spacing. For example, 10 items
+		// give 820.
+		scrCon.sizeDelta = new Vector2 (0, 82 * itemList.Count);
     }
 
 	void CleanItem(){

@@ -47,7 +47,7 @@ public class GameManagerTests
     [Fact]
     public void UpdateGamePlayerInfoAndTeam()
     {
-        // Scalar fields and the team; the hand is left to the game tests.
+        // Scalar fields, the hand and the team.
         var gm = new GameManager();
         var g1 = new GamePlayerInfo { uid = "gm1", cardNum = 27, team = 1, winLevel = 0, score = 30 };
         gm.UpdateGamePlayerInfo(L(g1));
@@ -56,6 +56,9 @@ public class GameManagerTests
         Assert.Equal((0, 1, 2, 30), (g1.cardNum, g1.team, g1.winLevel, g1.score));
         gm.UpdateGamePlayerInfo(L(new GamePlayerInfo { uid = "gm1", team = 2, score = 0 }));
         Assert.Equal((0, 2, 2, 0), (g1.cardNum, g1.team, g1.winLevel, g1.score));
+        // The update's cards replace the hand, in reverse order.
+        gm.UpdateGamePlayerInfo(L(new GamePlayerInfo { uid = "gm1", cards = { new BetCard { value = 3 }, new BetCard { value = 4 }, new BetCard { value = 5 } } }));
+        Assert.Equal(new[] { 5, 4, 3 }, g1.cards.ConvertAll(b => b.value));
         // Team only; unknown uids are not added.
         gm.UpdateGamePlayerTeam(L(new GamePlayerInfo { uid = "gm1", team = 0, score = 99, cardNum = 5 }, new GamePlayerInfo { uid = "gm9", team = 1 }));
         Assert.Equal((0, 0, 2, 0), (g1.cardNum, g1.team, g1.winLevel, g1.score));

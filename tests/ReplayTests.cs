@@ -121,6 +121,9 @@ public class ReplayTests
         Engine.Down(c.Find(Rows + "ZhangjiItemUI[9]"));
         Engine.Up(c.Find(Rows + "ZhangjiItemUI[9]"));
         c.Until(() => Children(Rows).Count == 11);
+        // The content is as tall as the rows at their spacing, so the last row can be scrolled to.
+        float step = c.Find(Rows + "ZhangjiItemUI[0]").GetComponent<RectTransform>().anchoredPosition.y - c.Find(Rows + "ZhangjiItemUI[1]").GetComponent<RectTransform>().anchoredPosition.y;
+        Assert.Equal(11 * step, c.Find(Rows.TrimEnd('/')).GetComponent<RectTransform>().sizeDelta.y);
 
         c.Click(row + "btn_replay");
         UntilDealt();

@@ -38,8 +38,8 @@ public class ChongUI : BaseUI
         {
             Debug.Log((object)www.text);
             txt.text = www.text;
-            www.Dispose();
         }
+        www.Dispose();
     }
 
     public override void ShowUI()

@@ -107,6 +107,7 @@ public class LoginManager : BaseSingle<LoginManager>
         // The shared bytes come from the returned full-size texture; the half-size file only gates
         // the wait loop.
         str[0] = tex.EncodeToPNG();
+        UnityEngine.Object.Destroy(tex);
         BaseSingle<WXSDKManager>.GetInstance()._CallSdkApi("SdkScreenshot", str);
     }
 
@@ -178,7 +179,7 @@ public class LoginManager : BaseSingle<LoginManager>
 	    // Only "1" maps to 1; any other value, including empty, becomes 2.
 	    sex = (jd["sex"].ToString()=="1")?1:2;
 	    var shengF = jd["province"].ToString();
-	    var Chengshi = jd["city"].ToString();
+	    city = jd["city"].ToString();
 	    var Guojia = jd["country"].ToString();
 	    headURL = jd["headimgurl"].ToString();
 	    var unionId = jd["unionid"].ToString();
@@ -187,6 +188,7 @@ public class LoginManager : BaseSingle<LoginManager>
         PlayerPrefs.SetString("wxId", wxId);
         PlayerPrefs.SetInt("sex", sex);
         PlayerPrefs.SetString("headURL", headURL);
+        PlayerPrefs.SetString("city", city);
         // The flag key is spelled this way on purpose; reads of it elsewhere must match it
         // exactly.
         PlayerPrefs.SetInt("aotoLoginWX", 1);
@@ -229,6 +231,7 @@ public class LoginManager : BaseSingle<LoginManager>
         string filename = Application.persistentDataPath + "/Shot4Share.png";
 	
         File.WriteAllBytes(filename, newBytes);
+        UnityEngine.Object.Destroy(newScreenShot);
 
         return screenShot;
     }

@@ -91,7 +91,7 @@ public class LoginUI : BaseUI
                 }
                 BaseSingle<LoginManager>.GetInstance().userName = PlayerPrefs.GetString("userName");
                 BaseSingle<LoginManager>.GetInstance().wxId = PlayerPrefs.GetString("wxId");
-                BaseSingle<LoginManager>.GetInstance().city = PlayerPrefs.GetString("city ");
+                BaseSingle<LoginManager>.GetInstance().city = PlayerPrefs.GetString("city");
                 BaseSingle<LoginManager>.GetInstance().sex = PlayerPrefs.GetInt("sex");
                 BaseSingle<LoginManager>.GetInstance().headURL = PlayerPrefs.GetString("headURL");
                 LoadUI.ShowLoadingUI("登陆服务器中", -99);
@@ -129,9 +129,14 @@ public class LoginUI : BaseUI
             BaseSingle<LoginManager>.GetInstance().wxId = txt_id.text;
             BaseSingle<LoginManager>.GetInstance().userName = txt_name.text;
             GameConst.Server.ip = txt_ip.text;
-            // A port field that is not a number throws here, after the loading overlay is already
-            // up.
-            GameConst.Server.port = int.Parse(txt_port.text);
+            // A port field that is not a number takes the loading overlay down and stays on this
+            // screen.
+            int port;
+            if (!int.TryParse(txt_port.text, out port)) {
+                LoadUI.HideLoadingUI();
+                return;
+            }
+            GameConst.Server.port = port;
             BaseSingle<LoginManager>.GetInstance().LoginWXCallback();
         }
         else

@@ -85,6 +85,7 @@ public class Main : MonoBehaviour {
 							#endif
 						}
 					}, false, false, "确认", "取消");
+					www.Dispose ();
 					yield break;
 				} else {
 					DialogUI.ShowDialog ("提示", "发现新版本，是否更新", (res) => {
@@ -105,6 +106,7 @@ public class Main : MonoBehaviour {
 		} else {
 			if (checkCount <= 0) {
 				DialogUI.ShowDialog ("错误", www.error);
+				www.Dispose ();
 			} else {
 				www.Dispose ();
 				yield return CheckUpdate ();
@@ -188,6 +190,7 @@ public class Main : MonoBehaviour {
 	/// <param name="isPause"></param>
 	void OnApplicationPause(bool isPause)
 	{
-		LoginController.heartBeatTime = Time.realtimeSinceStartup;
+		if (isPause)
+			LoginController.heartBeatTime = Time.realtimeSinceStartup;
 	}
 }

@@ -153,7 +153,7 @@ public class MainMenuTopUI : BaseUI
         txt_id.text = info.uid + string.Empty;
         num.SetNum(info.card);
         // The icon is reloaded only when its string changes. iconStr is updated immediately, so
-        // the load callback looks up the current icon.
+        // the load callback keeps only the load of the current icon.
         if(iconStr!=info.icon)
         {
 			Sprite sp;
@@ -178,6 +178,13 @@ public class MainMenuTopUI : BaseUI
     {
         // The image becomes visible again even if the load failed, showing the default sprite.
         img_icon.color = Color.white;
+        // A load for an icon this panel no longer shows is dropped, so its image is neither shown nor
+        // cached under the newer key.
+        if (obj.url != iconStr)
+        {
+            obj.CleanUp();
+            return;
+        }
 		Sprite sp;
 		if (AssetsManager.TrytoGetIcon(iconStr, out sp))
 		{

@@ -48,7 +48,7 @@ public class MainMenuUI : BaseUI
         // These are the start offsets for the slide-in animation. ShowUIRunnerHandle moves each
         // panel to 0.
         rightCon.anchoredPosition = new Vector2(350, 0);
-        topCon.anchoredPosition = new Vector2(0, -125);
+        topCon.anchoredPosition = new Vector2(0, 125);
         showTime = Time.time;
         showUIRunner.Start();
         img.SetActive(true);

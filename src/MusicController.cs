@@ -51,9 +51,9 @@ public class MusicController : BaseController<MusicController>
 	}
 
 	public void PlayBacksound(string name, bool canPlay){
-		// Music already playing is not restarted: this matches when the clip name is a substring
+		// Music already playing is not restarted: this matches when the clip name is the last part
 		// of the requested path.
-		if (audio.clip != null && name.IndexOf (audio.clip.name) > -1) {
+		if (audio.clip != null && name.Substring (name.LastIndexOf ('/') + 1) == audio.clip.name) {
 			if (!canPlay) {
 				audio.Stop ();
 				audio.clip = null;

@@ -12,10 +12,10 @@ public class MusicManager : BaseSingle<MusicManager>
 
     private AssetsLoad audioLoad;
 
-    public static Dictionary<string, AudioClip> manChatDic;
-    public static Dictionary<string, AudioClip> womanChatDic;
-    public static Dictionary<string, AudioClip> manAudioDic;
-    public static Dictionary<string, AudioClip> womanAudioDic;
+    public static Dictionary<string, AudioClip> manChatDic = new Dictionary<string, AudioClip>();
+    public static Dictionary<string, AudioClip> womanChatDic = new Dictionary<string, AudioClip>();
+    public static Dictionary<string, AudioClip> manAudioDic = new Dictionary<string, AudioClip>();
+    public static Dictionary<string, AudioClip> womanAudioDic = new Dictionary<string, AudioClip>();
 
     private static AudioSource audio;
 
@@ -48,7 +48,7 @@ public class MusicManager : BaseSingle<MusicManager>
         {
             AssetBundle bundle = obj.GetAssetBundle();
             // A failed bundle is skipped without stopping the chain; its dictionary stays as it
-            // was, null if never loaded.
+            // was, empty if never loaded.
             EncodeAudio(bundle, ref manChatDic);
         }
         obj.CleanUp();
@@ -113,8 +113,8 @@ public class MusicManager : BaseSingle<MusicManager>
     }
 
     /// <summary>
-    /// Requires the chat dictionaries to be loaded. A sex of 1 picks the male set; any other value
-    /// picks the female set.
+    /// A line whose bundle did not load plays nothing. A sex of 1 picks the male set; any other
+    /// value picks the female set.
     /// </summary>
     public static void PlayChat(int sex, string name)
     {
@@ -289,7 +289,7 @@ public class MusicManager : BaseSingle<MusicManager>
         }
         else if (bombValue == 5)
         {
-            PlayAudio("4炸");
+            PlayAudio("5炸");
         }
         else if (bombValue == 4)
         {

@@ -359,9 +359,10 @@ public class NetworkManager : BaseSingle<NetworkManager>
         {
             try
             {
-                // Listeners are detached and logout runs only for a logged-in socket. Any
+                // Listeners are detached and logout runs for every started socket, a connecting or
+                // failed one too, so it raises nothing for a later socket under this id. Any
                 // exception is swallowed, so the entry is always removed.
-                if (socket.getStatus() == ClientStatus.LOGINED)
+                if (socket.getStatus() != ClientStatus.NONE)
                 {
                     socket.OnReceiveData.RemoveListener(OnSocketDataReceiveHandle);
                     socket.OnError.RemoveListener(OnSocketErrorHandle);

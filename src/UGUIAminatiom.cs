@@ -166,7 +166,7 @@ public class UGUIAminatiom{
 			if (loop) {
 				// Wraps by the frame count. For example, with totalFrame 9 (10 frames), frame 12
 				// becomes 2.
-				currFrame -= totalFrame + 1;
+				currFrame %= totalFrame + 1;
             } else {
 				// A non-looping animation clamps to the last index, stops the runner and fires
 				// completion once.

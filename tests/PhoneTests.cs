@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -118,7 +119,10 @@ public class PhoneTests
             float before = Time.realtimeSinceStartup;
             Engine.Pause(true);
             Assert.True(LoginController.heartBeatTime >= before);
+            // Paused longer than the heartbeat's 10 s: the resume logs in again.
+            while (Time.realtimeSinceStartup < before + 11) Thread.Sleep(100);
             Engine.Pause(false);
+            c.Until(() => logins == 2);
         }
         finally
         {

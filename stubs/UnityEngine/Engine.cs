@@ -20,6 +20,7 @@ namespace UnityEngine
 
         private static GameObject pressed;
         private static GameObject entered;
+        private static bool paused;
 
         internal static int FrameCount { get; private set; }
         internal static bool InFrame { get; private set; }
@@ -34,6 +35,10 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
+            if (paused)
+            {
+                return;
+            }
             FrameCount++;
             InFrame = true;
             Time.Advance();
@@ -404,9 +409,13 @@ namespace UnityEngine
             Application.reachability = reachability;
         }
 
-        /// <summary>Sends OnApplicationPause(paused) to every MonoBehaviour of an active object that has it.</summary>
+        /// <summary>
+        /// Sends OnApplicationPause(paused) to every MonoBehaviour of an active object that has it. While
+        /// paused, the player loop stops: Frame does nothing.
+        /// </summary>
         public static void Pause(bool paused)
         {
+            Engine.paused = paused;
             MonoBehaviour[] list;
             lock (sync)
             {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J29: chat in the room (text, phrase, emoji, voice) between the program and a Peer in its room.</summary>
+/// <summary>Chat in the room (text, phrase, emoji, voice) between the program and a Peer in its room.</summary>
 [Collection("client")]
 public class ChatTests
 {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J24–J27: a round at the table, on a server stand-in of its own whose seed deals the same hands
+/// A round at the table, on a server stand-in of its own whose seed deals the same hands
 /// every time: seat 4 holds both heart 3s (alone on its team, so it leads), seat 1 (me) holds
 /// 3 3 4 4 4 5 6 6 6 7 7 7 8 8 8 9 10 J J Q Q Q A A A 2 2 (no bomb), seat 2 holds a 510K and
 /// five jacks with both jokers.

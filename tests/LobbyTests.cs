@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10–J14, J16–J18: the lobby's screens (rules, recharge, share, settings, mail, player info, notice push, debug log).</summary>
+/// <summary>The lobby's screens (rules, recharge, share, settings, mail, player info, notice push, debug log).</summary>
 [Collection("client")]
 public class LobbyTests
 {

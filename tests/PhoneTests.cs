@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J6, J30, J31 and the update link: the phone (UNITY_PLATFORM Android, answers from settings).</summary>
+/// <summary>The phone and the update link (UNITY_PLATFORM Android, answers from settings).</summary>
 [Collection("client")]
 public class PhoneTests
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J15: the records list (2002) and the replay of a played room (2006 and its JSON).</summary>
+/// <summary>The records list (2002) and the replay of a played room (2006 and its JSON).</summary>
 [Collection("client")]
 public class ReplayTests
 {

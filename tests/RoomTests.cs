@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J7–J9, J19–J23, J28: own rooms, create, join, the room screen, seats, leave, invite,
+/// <summary>Own rooms, create, join, the room screen, seats, leave, invite,
 /// the dissolve vote and back into a room. The second player is a Peer speaking to the server.</summary>
 [Collection("client")]
 public class RoomTests

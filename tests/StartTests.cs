@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1–J5: start-up, desktop login, heartbeat and reconnect, kick-out, logout.</summary>
+/// <summary>Start-up, desktop login, heartbeat and reconnect, kick-out, logout.</summary>
 [Collection("client")]
 public class StartTests
 {

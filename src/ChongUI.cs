@@ -36,7 +36,7 @@ public class ChongUI : BaseUI
         // On error the label keeps its prefab text.
         if (www.error == null)
         {
-            Debug.Log((object)www.text);
+            Debug.Log(www.text);
             txt.text = www.text;
         }
         www.Dispose();

@@ -33,16 +33,16 @@ public class GameConst
 
 	public static string Vision = "v2.00";
 
-	public static float OrthographicMinSize = (float)2f;
+	public static float OrthographicMinSize = 2f;
 
-	public static float OrthographicMaxSize = (float)12f;
+	public static float OrthographicMaxSize = 12f;
 
 	public static Vector3 sceenCenter;
 
 	/// <summary>
 	/// Computed once, when the class is first used. Later screen size changes are not reflected.
 	/// </summary>
-	public static Vector3 HalfScreenSize = new Vector3((float)Screen.width * 0.5f, (float)Screen.height * 0.5f, 0f);
+	public static Vector3 HalfScreenSize = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
 
 	public static Quaternion ParallelX = Quaternion.Euler(90f, 0f, 0f);
 

@@ -216,7 +216,7 @@ public class GameOverPlayerItemUI : BaseUI
                 {
                     // Nearest-neighbour resample to 100x100. Example: a 200-wide source maps
                     // target x=50 to source x=100.
-                    texture2D2.SetPixel(i, j, texture2D.GetPixel((int)((float)texture2D.width * ((float)i / 100f)), (int)((float)texture2D.height * ((float)j / 100f))));
+                    texture2D2.SetPixel(i, j, texture2D.GetPixel((int)(texture2D.width * (i / 100f)), (int)(texture2D.height * (j / 100f))));
                 }
             }
             texture2D2.Apply();

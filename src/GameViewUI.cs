@@ -764,7 +764,7 @@ public class GameViewUI : BaseUI
         tipIndex = 0;
         // This local tipsList hides the tipIndex-paired field. Only tipIndex is reset here, so the
         // cached hint list survives this call.
-        List<List<BetCard>> tipsList = PokerTipsUtility.GetCardTips((PokerCombo)preCombo, compareCards, comboLenth, true);
+        List<List<BetCard>> tipsList = PokerTipsUtility.GetCardTips(preCombo, compareCards, comboLenth, true);
         if (tipsList != null)
         {
             foreach (var item in tipsList)
@@ -1055,7 +1055,7 @@ public class GameViewUI : BaseUI
             bool isFound = false;
             // Looks inside the selection for a sub-combo that beats the previous play. When one is
             // found it replaces the selection, and its type goes in info.type below.
-            List<List<BetCard>> tipsList = PokerTipsUtility.GetCardTips((PokerCombo)preCombo, combo, comboLenth, isFour);
+            List<List<BetCard>> tipsList = PokerTipsUtility.GetCardTips(preCombo, combo, comboLenth, isFour);
             if (tipsList != null && tipsList.Count > 0)
             {
                 foreach (var item in tipsList)
@@ -1389,7 +1389,7 @@ public class GameViewUI : BaseUI
             tipIndex = 0;
 
             // 首先跟普通卡牌比较
-            List<List<BetCard>> tipss = PokerTipsUtility.GetCardTips((PokerCombo)preCombo, compareCards, comboLenth, true);
+            List<List<BetCard>> tipss = PokerTipsUtility.GetCardTips(preCombo, compareCards, comboLenth, true);
 
             tipsList = new List<List<BetCard>>();
 

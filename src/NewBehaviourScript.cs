@@ -24,7 +24,7 @@ public class NewBehaviourScript : MonoBehaviour {
 		// for a 256-wide source, i = 50 reads column 128.
 		for (int i = 0; i < 100; i++) {
 			for (int j = 0; j < 100; j++) {
-				text.SetPixel (i, j, texture.GetPixel ((int)((float)texture.width * ((float)i / 100f)), (int)((float)texture.height * ((float)j / 100f))));
+				text.SetPixel (i, j, texture.GetPixel ((int)(texture.width * (i / 100f)), (int)(texture.height * (j / 100f))));
 			}
 		}
 

@@ -14,7 +14,7 @@ public class ProtoUtil
     /// </summary>
     public static int foo(int x, int y)
     {
-        int mask = (int)int.MaxValue;
+        int mask = int.MaxValue;
         for (var i = 0; i < y; i++)
         {
             x >>= 1;

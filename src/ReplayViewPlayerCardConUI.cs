@@ -256,7 +256,7 @@ public class ReplayViewPlayerCardConUI : BaseUI{
         foreach (var item in this.cardDic.Keys)
         {
             // Compares by reference, so only the exact key object matches.
-            if ((object)item == (object)card)
+            if (item == card)
             {
                 return cardDic[item];
             }

@@ -28,15 +28,15 @@ public class SettingUI : BaseUI
 	{
 		base.InitUI();
 
-        btn_close = (Button)GetComponentByChild<Button>("btn_close");
-        tog_muise = (Toggle)GetComponentByChild<Toggle>("tog_muise");
-        tog_effrct = (Toggle)GetComponentByChild<Toggle>("tog_effrct");
-        tog_shock = (Toggle)GetComponentByChild<Toggle>("tog_shock");
-        tog_sound = (Toggle)GetComponentByChild<Toggle>("tog_sound");
-        tog_lng = (Toggle)GetComponentByChild<Toggle>("tog_lng");
-        btn_dis = (Button)GetComponentByChild<Button>("btn_dis");
-        btn_writeOff = (Button)GetComponentByChild<Button>("btn_writeOff");
-        btn_log = (Button)GetComponentByChild<Button>("btn_log");
+        btn_close = GetComponentByChild<Button>("btn_close");
+        tog_muise = GetComponentByChild<Toggle>("tog_muise");
+        tog_effrct = GetComponentByChild<Toggle>("tog_effrct");
+        tog_shock = GetComponentByChild<Toggle>("tog_shock");
+        tog_sound = GetComponentByChild<Toggle>("tog_sound");
+        tog_lng = GetComponentByChild<Toggle>("tog_lng");
+        btn_dis = GetComponentByChild<Button>("btn_dis");
+        btn_writeOff = GetComponentByChild<Button>("btn_writeOff");
+        btn_log = GetComponentByChild<Button>("btn_log");
         // The toggles above must be found first; each label is looked up under its own toggle's
         // transform, so a missing toggle child throws here.
         txt_muise = UIUtility.GetComponentByChild<Text>(tog_muise.transform, "Label");

@@ -25,11 +25,11 @@ public class ShardUI : BaseUI
 	{
 		base.InitUI();
 
-        btn_close = (Button)GetComponentByChild<Button>("btn_close");
-        btn_wx = (Button)GetComponentByChild<Button>("btn_wx");
-        btn_py = (Button)GetComponentByChild<Button>("btn_py");
-        btn_add = (Button)GetComponentByChild<Button>("btn_add");
-        txt_id = (InputField)GetComponentByChild<InputField>("txt_id");
+        btn_close = GetComponentByChild<Button>("btn_close");
+        btn_wx = GetComponentByChild<Button>("btn_wx");
+        btn_py = GetComponentByChild<Button>("btn_py");
+        btn_add = GetComponentByChild<Button>("btn_add");
+        txt_id = GetComponentByChild<InputField>("txt_id");
         GetComponentByChild<Text>("txt_info").text = Share_info;
 
         btn_close.onClick.AddListener(OnCloseHandle);

@@ -305,7 +305,7 @@ namespace UnityEngine
                     return null;
                 case "SdkAskBattery":
                     float level;
-                    return float.TryParse(Setting("UNITY_BATTERY"), NumberStyles.Float, CultureInfo.InvariantCulture, out level) ? (object)level : null;
+                    return float.TryParse(Setting("UNITY_BATTERY"), NumberStyles.Float, CultureInfo.InvariantCulture, out level) ? level : null;
                 default:
                     return null;
             }

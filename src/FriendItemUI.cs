@@ -87,23 +87,23 @@ public class FriendItemUI : BaseUI {
 
         // The type bits add rule labels: 0x2, 0x4, 0x8 and 0x10 are appended in order, and 0x1 and
         // 0x20 are put in front.
-        if ((da.type & 0x2) == 0x2)
+        if ((da.type & BetType.HAS7) == BetType.HAS7)
             playType += "7 ";
-        if ((da.type & 0x4) == 0x4)
+        if ((da.type & BetType.HASJ) == BetType.HASJ)
             playType += "J ";
-        if ((da.type & 0x8) == 0x8)
+        if ((da.type & BetType.HASK) == BetType.HASK)
             playType += "K ";
-        if ((da.type & 0x10) == 0x10)
+        if ((da.type & BetType.HASA) == BetType.HASA)
             playType += "A ";
 
         // The suffix is added only when a prize letter follows the round count.
         if (playType != da.round + "局")
             playType += "开奖";
 
-        if ((da.type & 0x1) == 0x1)
+        if ((da.type & BetType.H510K) == BetType.H510K)
             playType = "510K  " + playType;
 
-        if ((da.type & 0x20) == 0x20)
+        if ((da.type & BetType.TENBOMB) == BetType.TENBOMB)
             playType = "10炸  " + playType;
 
         txt_info.text = playType;

@@ -47,7 +47,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 1) == 1)
+            if (roomInfo != null && (roomInfo.type & BetType.H510K) == BetType.H510K)
             {
                 return true;
             }
@@ -60,7 +60,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 2) == 2)
+            if (roomInfo != null && (roomInfo.type & BetType.HAS7) == BetType.HAS7)
             {
                 return true;
             }
@@ -73,7 +73,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 4) == 4)
+            if (roomInfo != null && (roomInfo.type & BetType.HASJ) == BetType.HASJ)
             {
                 return true;
             }
@@ -86,7 +86,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 8) == 8)
+            if (roomInfo != null && (roomInfo.type & BetType.HASK) == BetType.HASK)
             {
                 return true;
             }
@@ -99,7 +99,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 16) == 16)
+            if (roomInfo != null && (roomInfo.type & BetType.HASA) == BetType.HASA)
             {
                 return true;
             }
@@ -112,7 +112,7 @@ public class GameManager : BaseSingle<GameManager>
     {
         get
         {
-            if (roomInfo != null && (roomInfo.type & 32) == 32)
+            if (roomInfo != null && (roomInfo.type & BetType.TENBOMB) == BetType.TENBOMB)
             {
                 return true;
             }

@@ -281,17 +281,17 @@ public class ReplayViewUI : BaseUI {
         // with the 510K and 10炸 labels added in front when bits 1 and 32 are set.
         var betType = int.Parse(data["betType"].ToString());
         string str = string.Empty;
-        if ((betType & 2) == 2) { str += "7 "; }
-        if ((betType & 4) == 4) { str += "J "; }
-        if ((betType & 8) == 8) { str += "K "; }
-        if ((betType & 16) == 16) { str += "A "; }
+        if ((betType & BetType.HAS7) == BetType.HAS7) { str += "7 "; }
+        if ((betType & BetType.HASJ) == BetType.HASJ) { str += "J "; }
+        if ((betType & BetType.HASK) == BetType.HASK) { str += "K "; }
+        if ((betType & BetType.HASA) == BetType.HASA) { str += "A "; }
         if (str != string.Empty) {
             str += "开奖";
         }
-        if ((betType & 1) == 1) {
+        if ((betType & BetType.H510K) == BetType.H510K) {
             str = "510K  " + str;
         }
-        if ((betType & 32) == 32) {
+        if ((betType & BetType.TENBOMB) == BetType.TENBOMB) {
             str = "10炸  " + str;
         }
 

@@ -192,7 +192,7 @@ public class GameController : BaseController<GameController>
 		// A new hand clears every seat's ready flag, so players must ready again for the next
 		// round.
 		foreach (Room.RoomPlayerInfo rInfo in dic.Values) {
-			rInfo.status = 0;
+			rInfo.status = (int)PlayerRoomStatus.DEFAULT;
 		}
 		eventMgr.Send ("REFRESH_READY_STATE");
 	}
@@ -304,7 +304,7 @@ public class GameController : BaseController<GameController>
 		}
 
 		// If a round is running and this player is not ready, send ready (4002) automatically.
-		if (BaseSingle<GameManager>.GetInstance ().GetMySelfRoomInfo ().status == 0 && data.room.curr != 0) {
+		if (BaseSingle<GameManager>.GetInstance ().GetMySelfRoomInfo ().status == (int)PlayerRoomStatus.DEFAULT && data.room.curr != 0) {
 			net.SendMessage (4002, 0);
 		}
 	}

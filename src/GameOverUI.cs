@@ -427,7 +427,7 @@ public class GameOverUI : BaseUI
         }
         // For types 3 and 4 with cards, the card reveal plays first. The panel appears only when
         // TAN_PAI_OVER arrives.
-        if (hPGameOverRes.cards.Count > 0 && (hPGameOverRes.type == 3 || hPGameOverRes.type == 4))
+        if (hPGameOverRes.cards.Count > 0 && (hPGameOverRes.type == (int)GameOverType.Roundtimeover || hPGameOverRes.type == (int)GameOverType.OverAllEvent))
         {
             BaseSingle<UIManager>.GetInstance().ShowUI("ShowCardUI", BaseSingle<UIManager>.GetInstance().PopLayer);
             EventData eventData = new EventData("RENDER_TAN_PAI");

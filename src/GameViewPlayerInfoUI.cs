@@ -472,7 +472,7 @@ public class GameViewPlayerInfoUI : BaseUI
     public void RefreshRedayIcon()
     {
         // Status 1 is treated as ready; any other value hides the mark.
-        if (roomData.status == 1)
+        if (roomData.status == (int)PlayerRoomStatus.READY)
         {
             img_ready.gameObject.SetActive(true);
         }

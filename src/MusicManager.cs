@@ -156,7 +156,7 @@ public class MusicManager : BaseSingle<MusicManager>
             return;
         }
         //检查是要不起
-        if (UnityEngine.Random.Range(0, 10) < 5 && BaseSingle<GameManager>.GetInstance().preTurnInfo != null && type != (int)PokerCombo.Bomb && BaseSingle<GameManager>.GetInstance().turnCtrl != 0) 
+        if (UnityEngine.Random.Range(0, 10) < 5 && BaseSingle<GameManager>.GetInstance().preTurnInfo != null && type != (int)PokerCombo.Bomb && BaseSingle<GameManager>.GetInstance().turnCtrl != (int)TurnCtrlType.Proactive) 
         {
             PlayAudiu(sex,"dani" + UnityEngine.Random.Range(1, 4));
         }

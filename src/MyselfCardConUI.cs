@@ -215,7 +215,7 @@ public class MyselfCardConUI : BaseUI
         // order cardDic.Values enumerates.
         List<BetCard> list = new List<BetCard>(cardDic.Keys);
 
-        if (GameManager.GetInstance().cardSortType == 0)
+        if (GameManager.GetInstance().cardSortType == (int)CardSortType.TypeFirst)
         {
             list = PokerRuleUtility.SortCardList1(list);
         }

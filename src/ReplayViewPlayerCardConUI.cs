@@ -130,7 +130,7 @@ public class ReplayViewPlayerCardConUI : BaseUI{
     {
         List<Game.BetCard> list = new List<Game.BetCard>(cardDic.Keys);
         // cardSortType 0 uses SortCardList1; any other value uses SortCardList2.
-        if (BaseSingle<GameManager>.GetInstance().cardSortType == 0)
+        if (BaseSingle<GameManager>.GetInstance().cardSortType == (int)CardSortType.TypeFirst)
         {
             list = PokerRuleUtility.SortCardList1(list);
         }

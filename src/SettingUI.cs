@@ -61,7 +61,7 @@ public class SettingUI : BaseUI
 
         // Inside a room whose status is 1 the player may only leave the room; otherwise only
         // log-out is offered. A null roomInfo counts as not in a room.
-        if (BaseSingle<GameManager>.GetInstance().roomInfo != null && BaseSingle<GameManager>.GetInstance().roomInfo.status == 1)
+        if (BaseSingle<GameManager>.GetInstance().roomInfo != null && BaseSingle<GameManager>.GetInstance().roomInfo.status == (int)RoomStatus.Playing)
         {
             btn_dis.gameObject.SetActive(true);
             btn_writeOff.gameObject.SetActive(false);

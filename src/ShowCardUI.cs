@@ -119,11 +119,11 @@ public class ShowCardUI : BaseUI
 
             // Type 3 appends a base score of 1 and type 4 a base score of 0.5; other types show
             // only the name.
-            if(type==3)
+            if(type==(int)GameOverType.Roundtimeover)
             {
                 txt.text += "底分:" + 1;
             }
-            else if(type==4)
+            else if(type==(int)GameOverType.OverAllEvent)
             {
                 txt.text += "底分:" + 0.5f;
             }

@@ -25,7 +25,7 @@ public class GameConst
 
 	public static string charge_URL { get { return MainURL + "charge.txt?ran=" + UnityEngine.Random.Range(0, 10000000); } }
 
-	public static string UI_URL { get { string url = "Game/Prefabs/UI_1136-640/"; return url; } }
+	public static string UI_URL { get { return "Game/Prefabs/UI_1136-640/"; } }
 
 	public static string AppName = "APP";
 

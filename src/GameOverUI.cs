@@ -49,8 +49,8 @@ public class GameOverPlayerItemUI : BaseUI
     {
         base.InitUI();
         // The avatar Image sits one level down, under a child named "Image" inside "img_icon".
-        Transform childByName = transfrom.Find("img_icon");
-        img_icon = UIUtility.GetComponentByChild<Image>(childByName, "Image");
+        Transform child = transfrom.Find("img_icon");
+        img_icon = UIUtility.GetComponentByChild<Image>(child, "Image");
         txt_name = GetComponentByChild<Text>("txt_name");
         txt = GetComponentByChild<Text>("txt");
         txt_id = GetComponentByChild<Text>("txt_id");
@@ -61,9 +61,9 @@ public class GameOverPlayerItemUI : BaseUI
         img_1 = GetComponentByChild<Image>("img_1");
         img_2 = GetComponentByChild<Image>("img_2");
         img_owner = GetComponentByChild<Image>("img_owner");
-        childByName = transfrom.Find("numCon");
-        childByName = childByName.Find("num");
-        num = new NumUI(childByName.gameObject);
+        child = transfrom.Find("numCon");
+        child = child.Find("num");
+        num = new NumUI(child.gameObject);
         num.SetAssets(AssetsManager.animDic["num1"]);
         // Both rank marks start hidden. Each RenderView shows at most one of them.
         img_2.color = (img_1.color = Color.clear);
@@ -208,19 +208,19 @@ public class GameOverPlayerItemUI : BaseUI
         }
         else if (string.IsNullOrEmpty(obj.ErrorMsg))
         {
-            Texture2D texture2D = obj.GetTexture2D();
-            Texture2D texture2D2 = new Texture2D(100, 100);
+            Texture2D texture = obj.GetTexture2D();
+            Texture2D resized = new Texture2D(100, 100);
             for (int i = 0; i < 100; i++)
             {
                 for (int j = 0; j < 100; j++)
                 {
                     // Nearest-neighbour resample to 100x100. Example: a 200-wide source maps
                     // target x=50 to source x=100.
-                    texture2D2.SetPixel(i, j, texture2D.GetPixel((int)(texture2D.width * (i / 100f)), (int)(texture2D.height * (j / 100f))));
+                    resized.SetPixel(i, j, texture.GetPixel((int)(texture.width * (i / 100f)), (int)(texture.height * (j / 100f))));
                 }
             }
-            texture2D2.Apply();
-            sprite = Sprite.Create(texture2D2, new Rect(0f, 0f, texture2D2.width, texture2D2.height), Vector2.zero);
+            resized.Apply();
+            sprite = Sprite.Create(resized, new Rect(0f, 0f, resized.width, resized.height), Vector2.zero);
             // Cached so later rows and rounds with the same icon skip the download.
             AssetsManager.PutIcon(iconStr, sprite);
             img_icon.sprite = sprite;

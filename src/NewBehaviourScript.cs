@@ -18,19 +18,19 @@ public class NewBehaviourScript : MonoBehaviour {
 	void HeadIconCallback(AssetsLoad obj)
 	{
 		Texture2D texture = obj.GetTexture2D ();
-		Texture2D text = new Texture2D (100, 100);
+		Texture2D resized = new Texture2D (100, 100);
 
 		// Nearest-neighbour resample: pixel (i, j) reads source pixel (width*i/100, height*j/100);
 		// for a 256-wide source, i = 50 reads column 128.
 		for (int i = 0; i < 100; i++) {
 			for (int j = 0; j < 100; j++) {
-				text.SetPixel (i, j, texture.GetPixel ((int)(texture.width * (i / 100f)), (int)(texture.height * (j / 100f))));
+				resized.SetPixel (i, j, texture.GetPixel ((int)(texture.width * (i / 100f)), (int)(texture.height * (j / 100f))));
 			}
 		}
 
-		text.Apply ();
+		resized.Apply ();
 
-		Sprite iconSprite = Sprite.Create(text, new Rect(0, 0, text.width, text.height), Vector2.zero);
+		Sprite iconSprite = Sprite.Create(resized, new Rect(0, 0, resized.width, resized.height), Vector2.zero);
 		img.sprite = iconSprite;
 		// Releases the loader only after its texture has been copied into the new one.
 		obj.CleanUp ();

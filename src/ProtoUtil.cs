@@ -12,7 +12,7 @@ public class ProtoUtil
     /// result is never negative when y &gt; 0. For example, -8 shifted by 1 gives 0x7FFFFFFC, not
     /// -4. It returns x unchanged when y &lt;= 0.
     /// </summary>
-    public static int foo(int x, int y)
+    public static int logicalRightShift(int x, int y)
     {
         int mask = int.MaxValue;
         for (var i = 0; i < y; i++)
@@ -35,11 +35,11 @@ public class ProtoUtil
             {
                 // Left shifts overflow silently in the default unchecked context. Both sides must
                 // match this exact arithmetic.
-                crc ^= (crc << 7) ^ (bytes[i] & 0xFF) ^ foo(crc, 3);
+                crc ^= (crc << 7) ^ (bytes[i] & 0xFF) ^ logicalRightShift(crc, 3);
             }
             else
             {
-                crc ^= (crc << 11) ^ (bytes[i] & 0xFF) ^ foo(crc, 5);
+                crc ^= (crc << 11) ^ (bytes[i] & 0xFF) ^ logicalRightShift(crc, 5);
             }
             ++i;
         }

@@ -18,12 +18,12 @@ public class ProtocolTests
     [Fact]
     public void CrcByHand()
     {
-        // i=0: 0^(0<<7)^1^foo(0,3) = 1; i=1 (odd): 1^(1<<11)^2^foo(1,5) = 0x803;
+        // i=0: 0^(0<<7)^1^logicalRightShift(0,3) = 1; i=1 (odd): 1^(1<<11)^2^logicalRightShift(1,5) = 0x803;
         // i=2: 0x803^(0x803<<7)^3^(0x803>>3) = 0x803^0x40180^3^0x100 = 0x40880.
         Assert.Equal(0x803, ProtoUtil.calcCrc(B(1, 2)));
         Assert.Equal(0x40880, Crc(B(1, 2, 3)));
         Assert.Equal(0xFF, Crc(B(0xFF)));
-        Assert.Equal(0x7FFFFFFC, ProtoUtil.foo(-8, 1));
+        Assert.Equal(0x7FFFFFFC, ProtoUtil.logicalRightShift(-8, 1));
         Assert.Equal(0, ProtoUtil.calcCrc(B()));
         Assert.Equal(1234, Crc(B(), 1234));
     }

@@ -109,7 +109,7 @@ public class FriendItemUI : BaseUI {
         txt_info.text = playType;
 
         // A status of 0 shows join; any other status shows watch instead.
-        if(da.status == 0) {
+        if(da.status == (int)RoomStatus.Ready) {
             btn_join.gameObject.SetActive(true);
             btn_look.gameObject.SetActive(false);
         } else {
